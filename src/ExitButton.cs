@@ -22,7 +22,7 @@ public class ExitButton : MonoBehaviour {
 	public void OnClick (dfControl control, dfMouseEventArgs mouseEvent) 
 	{
 		if (Application.loadedLevelName == "Settings") {
-			ao = Application.LoadLevelAsync ("MainMenu3D");
+			ao = Application.LoadLevelAsync ("MenuScreen");
 		} else {
 			ao = Application.LoadLevelAsync (mainPlayerCurrentZone);
 		}

@@ -249,8 +249,8 @@ public class FightManager : MonoBehaviour {
 
 						case 1:
 
-							// Picks an item index from 0 to 8.
-							int whichItem = UnityEngine.Random.Range (0, 9);
+							// Picks an item index from 0 to 7, one per case below.
+							int whichItem = UnityEngine.Random.Range (0, 8);
 
 							// Reward quantity is 1 to 10 before trunk clamping.
 							rewardItemAmount = UnityEngine.Random.Range (1, 11);

@@ -320,7 +320,7 @@ public class Game : MonoBehaviour {
 		
 		if (control.name == "ExitButton") {
 			Time.timeScale = 1;
-			Application.LoadLevel("DukesPoint3D");
+			Application.LoadLevel(mainPlayer.GetComponent<MainPlayer>().futureZone);
 		}
 		
 	}

@@ -34,7 +34,7 @@ public class InventoryExit : MonoBehaviour
 					mainPlayer.GetComponent<MainPlayer>().traveled = false;
 					// The settings scene exits to the main menu instead of a zone.
 					if (Application.loadedLevelName == "Settings") {
-						Application.LoadLevelAsync ("MainMenu3D");
+						Application.LoadLevelAsync ("MenuScreen");
 					} else {
 						Application.LoadLevelAsync (mainPlayerCurrentZone);
 					}

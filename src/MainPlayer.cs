@@ -598,7 +598,7 @@ public class MainPlayer : MonoBehaviour {
 	}
 	
 	// Set the last zone once you travel to a new area
-	public void setLastZone(string zoneName, bool didTravel) {
+	public void setLastZone(string zoneName, bool didTravel = false) {
 		this.traveled = didTravel;
 		this.lastZone = zoneName;
 		

@@ -43,9 +43,6 @@ public class TravelLoader : MonoBehaviour {
 			MusicManager.play(fightDetourMusic);
 			detourLoading.SetActive(true);
 			defaultNormalLoading.SetActive(false);
-			// Start runs after Awake, so its check of this flag always reads the value already
-			// cleared here.
-			mainPlayer.GetComponent<MainPlayer>().loadFightDetour = false;
 
 		}
 
@@ -70,6 +67,7 @@ public class TravelLoader : MonoBehaviour {
 	
 
 		if(mainPlayer.GetComponent<MainPlayer>().loadFightDetour){
+			mainPlayer.GetComponent<MainPlayer>().loadFightDetour = false;
 		}
 		else{
 			MusicManager.stop(2);

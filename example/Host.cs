@@ -1,0 +1,206 @@
+// The example host: does what the engine's player and the scene files would do. It builds each
+// scene the scripts load, steps frames of a fixed length and plays typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Host {
+	public const float Frame = 1f / 30f;
+	static List<Component> unfilled = new List<Component>();
+
+	/// <summary>A fresh start of the program: every scene registered, the intro loaded.</summary>
+	public static void Start() {
+		Engine.Reset();
+		Scene("EvdaNixIntro", Scenes.Intro);
+		Scene("MenuScreen", Scenes.Menu);
+		Scene("Settings", Scenes.Settings);
+		Scene("Travel_Loader", Scenes.TravelLoader);
+		foreach (string town in Scenes.Towns) {
+			Scene(town, Scenes.Town);
+		}
+		Scene("Map", Scenes.Map);
+		Scene("FightScene", Scenes.Fight);
+		Scene("RandomScene", Scenes.Roadside);
+		Scene("GameOver", Scenes.GameOver);
+		Scene("breakout", Scenes.Breakout);
+		Application.LoadLevel("EvdaNixIntro");
+		Engine.Step(Frame);
+	}
+
+	static void Scene(string name, Action builder) {
+		Engine.scenes[name] = () => {
+			builder();
+			foreach (Component c in unfilled) {
+				Fill(c);
+			}
+			unfilled.Clear();
+		};
+	}
+
+	public static GameObject Make(string name, GameObject parent = null, bool active = true) {
+		GameObject go = new GameObject(name);
+		if (parent != null) {
+			go.transform.parent = parent.transform;
+		}
+		go.SetActive(active);
+		return go;
+	}
+
+	/// <summary>Adds a script whose still-null references get filled once the scene is built.</summary>
+	public static T Add<T>(GameObject go) where T : Component, new() {
+		T c = go.AddComponent<T>();
+		unfilled.Add(c);
+		return c;
+	}
+
+	public static T Control<T>(string name, GameObject parent, bool active = true) where T : Component, new() {
+		return Make(name, parent, active).AddComponent<T>();
+	}
+
+	/// <summary>Each still-null GameObject, Transform, library part or asset field gets a new child named after the field.</summary>
+	static void Fill(Component c) {
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			Type t = f.FieldType;
+			if (f.GetValue(c) != null) {
+				continue;
+			}
+			if (t == typeof(GameObject)) {
+				f.SetValue(c, Make(f.Name, c.gameObject));
+			} else if (t == typeof(Transform)) {
+				f.SetValue(c, Make(f.Name, c.gameObject).transform);
+			} else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Engine).Assembly) {
+				MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t);
+				f.SetValue(c, add.Invoke(Make(f.Name, c.gameObject), null));
+			} else if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Texture2D)) {
+				Object asset = (Object)Activator.CreateInstance(t);
+				asset.name = f.Name;
+				f.SetValue(c, asset);
+			}
+		}
+	}
+
+	/// <summary>The first active object of that name.</summary>
+	public static GameObject Find(string name) {
+		return Engine.Objects.FirstOrDefault(go => go.name == name);
+	}
+
+	public static void Wait(float seconds) {
+		for (float t = 0; t < seconds - Frame / 2; t += Frame) {
+			Engine.Step(Frame);
+		}
+	}
+
+	/// <summary>Clicks the first shown control of that name, then runs a frame.</summary>
+	public static string Click(string name) {
+		dfControl control = Engine.Objects.Where(go => go.name == name).Select(go => go.GetComponent<dfControl>()).FirstOrDefault(c => c != null && c.IsVisible);
+		if (control == null) {
+			return "no shown control named " + name;
+		}
+		string said = dfGUIManager.Click(control) ? "" : name + " can't be clicked under the open popup";
+		Engine.Step(Frame);
+		return said;
+	}
+
+	/// <summary>Plays one command line and says what it changed.</summary>
+	public static string Run(string line) {
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) {
+			return "";
+		}
+		if (words[0] == "show") {
+			return Show();
+		}
+		List<string> before = Lines();
+		string said = Play(words);
+		if (said != "") {
+			return said;
+		}
+		List<string> after = Lines();
+		return string.Join("\n", before.Except(after).Select(l => "- " + l).Concat(after.Except(before).Select(l => "+ " + l)));
+	}
+
+	static string Play(string[] w) {
+		float number;
+		GameObject target = w.Length > 1 ? Find(w[1]) : null;
+		switch (w[0]) {
+		case "wait":
+			if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
+				return "usage: wait SECONDS";
+			}
+			Wait(number);
+			return "";
+		case "click":
+			return w.Length < 2 ? "usage: click NAME" : Click(w[1]);
+		case "key":
+			if (w.Length < 2) {
+				return "usage: key NAME [SECONDS]";
+			}
+			Input.Press(w[1]);
+			Engine.Step(Frame);
+			if (w.Length > 2 && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
+				Wait(number - Frame);
+			}
+			Input.Release();
+			return "";
+		}
+		if (w.Length < 3 && w[0] != "tap") {
+			return w[0] == "select" || w[0] == "slide" || w[0] == "hit" || w[0] == "send" ? "usage: " + w[0] + " NAME VALUE" : "unknown command: " + w[0];
+		}
+		if (target == null) {
+			return "no object named " + (w.Length > 1 ? w[1] : "");
+		}
+		switch (w[0]) {
+		case "select":
+			target.GetComponent<dfCoverflow>().selectedIndex = int.Parse(w[2]);
+			break;
+		case "slide":
+			target.GetComponent<dfSlider>().Value = float.Parse(w[2], CultureInfo.InvariantCulture);
+			break;
+		case "tap":
+			Input.Click(target.transform.position);
+			break;
+		case "hit":
+			GameObject other = Find(w[2]);
+			if (other == null) {
+				return "no object named " + w[2];
+			}
+			target.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
+			other.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = target });
+			break;
+		case "send":
+			target.SendMessage(w[2]);
+			break;
+		default:
+			return "unknown command: " + w[0];
+		}
+		Engine.Step(Frame);
+		return "";
+	}
+
+	static List<string> Lines() {
+		List<string> lines = new List<string>();
+		lines.Add("scene: " + Application.loadedLevelName);
+		lines.Add("music: " + (MusicManager.playing == null ? "none" : MusicManager.playing.name) + " at " + MusicManager.volume.ToString(CultureInfo.InvariantCulture));
+		foreach (GameObject go in Engine.Objects) {
+			dfControl control = go.GetComponent<dfControl>();
+			if (control == null || !control.IsVisible) {
+				continue;
+			}
+			if (control is dfLabel) {
+				lines.Add(go.name + ": " + ((dfLabel)control).Text);
+			} else if (control is dfButton) {
+				lines.Add("[" + go.name + "]");
+			}
+		}
+		return lines;
+	}
+
+	public static string Show() {
+		return string.Join("\n", Lines());
+	}
+}

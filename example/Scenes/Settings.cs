@@ -1,0 +1,7 @@
+// Settings: comes with its issue.
+using UnityEngine;
+
+public static partial class Scenes {
+	public static void Settings() {
+	}
+}

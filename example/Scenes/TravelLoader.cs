@@ -1,0 +1,7 @@
+// Travel_Loader: comes with its issue.
+using UnityEngine;
+
+public static partial class Scenes {
+	public static void TravelLoader() {
+	}
+}
