@@ -37,6 +37,7 @@ namespace UnityEngine {
 			doomed.Clear();
 			pending = null;
 			Application.loadedLevelName = "";
+			Application.quit = false;
 			Time.time = 0;
 			Time.timeScale = 1;
 			Input.Release();
