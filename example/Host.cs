@@ -173,7 +173,8 @@ public static class Host {
 			other.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = target });
 			break;
 		case "send":
-			target.SendMessage(w[2]);
+			// Like the native UnitySendMessage, the message carries a text (the rest of the line).
+			target.SendMessage(w[2], string.Join(" ", w.Skip(3)));
 			break;
 		default:
 			return "unknown command: " + w[0];
@@ -186,6 +187,9 @@ public static class Host {
 		List<string> lines = new List<string>();
 		lines.Add("scene: " + Application.loadedLevelName);
 		lines.Add("music: " + (MusicManager.playing == null ? "none" : MusicManager.playing.name) + " at " + MusicManager.volume.ToString(CultureInfo.InvariantCulture));
+		if (Camera.main != null) {
+			lines.Add("camera: " + Camera.main.transform.position);
+		}
 		foreach (GameObject go in Engine.Objects) {
 			dfControl control = go.GetComponent<dfControl>();
 			if (control == null || !control.IsVisible) {

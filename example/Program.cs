@@ -8,10 +8,17 @@ public static class Program {
 		string line;
 		while (!Application.quit && (line = Console.ReadLine()) != null) {
 			Console.WriteLine("> " + line);
-			string said = Host.Run(line);
+			string said;
+			try {
+				said = Host.Run(line);
+			} catch (Exception e) {
+				said = "Exception: " + e;
+			}
 			if (said != "") {
 				Console.WriteLine(said);
 			}
 		}
+		// The engine writes PlayerPrefs out when the program ends.
+		PlayerPrefs.Save();
 	}
 }

@@ -1,0 +1,182 @@
+using UnityEngine;
+using Xunit;
+
+public class TownTests {
+	static void NewGame() {
+		Play.Fresh();
+		Play.Run("wait 5", "click NewGameButton", "wait 3");
+	}
+
+	static void Arrive(string town) {
+		Application.LoadLevel(town);
+		Play.Run("wait 0.2");
+	}
+
+	static PanCamera Pan {
+		get { return Camera.main.GetComponent<PanCamera>(); }
+	}
+
+	[Fact]
+	public void ArrivalSetsZoneHudBannerTrackAndSavesAndDayOneStartsTheTour() {
+		NewGame();
+		string shown = Host.Show();
+		Assert.Equal("EvansCity3D", Play.Player.currentZone);
+		Assert.Contains("DayNumberLabel: 1", shown);
+		Assert.Contains("CityNameLabel: Evans City", shown);
+		Assert.Contains("citySounds01", shown);
+		Assert.Contains("[Panel01NextButton]", shown);
+		Assert.False(Pan.enabled);
+		Assert.Equal("EvansCity3D", PlayerPrefs.GetString("player_currentZone"));
+
+		Play.Player.dayNumber = 2;
+		Arrive("DenboCounty3D");
+		Assert.Contains("CityNameLabel: Denbo County", Host.Show());
+		Assert.Equal("Cortmans", Play.Player.areaSignHeader.SpriteName);
+		Assert.Equal("citySounds02", MusicManager.playing.name);
+		Assert.True(Pan.enabled);
+		Assert.Equal(2, PlayerPrefs.GetInt("player_dayNumber"));
+	}
+
+	[Fact]
+	public void UnpaidLoanOnDayFifteenShowsTheWarningUntilClicked() {
+		NewGame();
+		Play.Player.dayNumber = 15;
+		Arrive("DukesPoint3D");
+		Assert.False(Pan.enabled);
+		Assert.Equal("- [15DaysLeftLoanButton]", Play.Run("click 15DaysLeftLoanButton"));
+		Assert.True(Pan.enabled);
+		Assert.Equal("no shown control named 15DaysLeftLoanButton", Play.Run("click 15DaysLeftLoanButton"));
+
+		Play.Player.isLoanPaid = true;
+		Arrive("DukesPoint3D");
+		Assert.True(Pan.enabled);
+	}
+
+	[Fact]
+	public void FromDayFourANewsEventMayStartAndNamesItsArea() {
+		NewGame();
+		Play.Player.dayNumber = 4;
+		for (int seed = 0; !Play.Player.eventData.isAlertActive; seed++) {
+			Random.seed = seed;
+			Arrive("DukesPoint3D");
+		}
+		Assert.Equal(0, Play.Player.eventData.daysSinceAlertActive);
+		Assert.Single(Play.Player.eventData.items);
+		Assert.Contains("areaNameLabel: ", Host.Show());
+		Assert.NotEqual("", Host.Find("areaNameLabel").GetComponent<dfLabel>().Text);
+	}
+
+	[Fact]
+	public void NoNewsEventBeforeDayFour() {
+		NewGame();
+		Play.Player.dayNumber = 3;
+		for (int seed = 0; seed < 20; seed++) {
+			Random.seed = seed;
+			Arrive("DukesPoint3D");
+		}
+		Assert.False(Play.Player.eventData.isAlertActive);
+	}
+
+	[Fact]
+	public void ArrivingInTheEventsTownAppliesItsPricesWhileItLasts() {
+		NewGame();
+		MainPlayer.NewsEvent news = Play.Player.eventData;
+		news.location = "AnthemCity3D";
+		news.items.Add("ALL");
+		news.increase = true;
+		news.daysAvailable = 2;
+		news.daysSinceAlertActive = 2;
+		news.isAlertActive = true;
+		Arrive("AnthemCity3D");
+		Assert.Equal(110, Play.Player.AMMO_PRICE_MIN);
+		Assert.Equal(200, Play.Player.LUX_PRICE_MAX);
+		Assert.False(news.isAlertActive);
+
+		Arrive("AnthemCity3D");
+		Assert.Equal(0, Play.Player.AMMO_PRICE_MIN);
+	}
+
+	[Fact]
+	public void AnEventPastItsDaysIsIgnored() {
+		NewGame();
+		MainPlayer.NewsEvent news = Play.Player.eventData;
+		news.location = "WHickory3D";
+		news.items.Add("ammo");
+		news.increase = true;
+		news.daysAvailable = 3;
+		news.daysSinceAlertActive = 4;
+		news.isAlertActive = true;
+		Arrive("WHickory3D");
+		Assert.Equal(0, Play.Player.AMMO_PRICE_MIN);
+		Assert.True(news.isAlertActive);
+	}
+
+	[Fact]
+	public void PauseHidesTheBarsBackRestoresEscapeTogglesSettingsAndMapLoad() {
+		NewGame();
+		Play.Run("click SkipButton", "click PauseButton");
+		Assert.False(Play.Player.topHUDBar.activeInHierarchy);
+		Assert.False(Play.Player.bottomHUDBar.activeInHierarchy);
+		Assert.True(Play.Player.pauseMenu.activeInHierarchy);
+		Play.Run("click HUD_BackButton");
+		Assert.True(Play.Player.topHUDBar.activeInHierarchy);
+		Assert.False(Play.Player.pauseMenu.activeInHierarchy);
+
+		Play.Run("key escape");
+		Assert.True(Play.Player.pauseMenu.activeInHierarchy);
+		Play.Run("key escape");
+		Assert.False(Play.Player.pauseMenu.activeInHierarchy);
+
+		Play.Run("click MapButton", "wait 0.2");
+		Assert.Equal("Map", Application.loadedLevelName);
+		Arrive("EvansCity3D");
+		Play.Run("click PauseButton", "click HUD_SettingsButton", "wait 0.2");
+		Assert.Equal("Settings", Application.loadedLevelName);
+		Assert.Equal("EvansCity3D", Play.Player.lastZone);
+	}
+
+	[Fact]
+	public void EscapeOnTheMenuQuits() {
+		Play.Fresh();
+		Play.Run("wait 4", "key escape");
+		Assert.True(Application.quit);
+	}
+
+	[Fact]
+	public void HelpTourGoesThroughSixPanelsWithTheBubAndSkipClosesIt() {
+		NewGame();
+		Animation bub = Host.Find("BubHelper").GetComponent<Animation>();
+		Assert.Equal("bubWave", bub.playing);
+		Play.Run("click Panel01NextButton", "click Panel02NextButton");
+		Assert.True(Host.Find("Panel03").GetComponent<dfPanel>().IsVisible);
+		Assert.Equal("bubTalk", bub.playing);
+		Play.Run("click Panel03NextButton", "click Panel04NextButton", "click Panel05NextButton");
+		Assert.Equal("bubWave", bub.playing);
+		Play.Run("click Panel06NextButton");
+		Assert.Null(Host.Find("BubHelper"));
+		Assert.True(Pan.enabled);
+
+		Arrive("EvansCity3D");
+		Play.Run("click Panel01NextButton", "click SkipButton");
+		Assert.False(Host.Find("Panel02").GetComponent<dfPanel>().IsVisible);
+		Assert.Null(Host.Find("BubHelper"));
+		Assert.True(Pan.enabled);
+	}
+
+	[Fact]
+	public void TownCameraPansWithTheArrowKeysWithinItsBoundsAndNotUnderAWindow() {
+		NewGame();
+		Play.Run("click SkipButton");
+		float x = Camera.main.transform.position.x;
+		Play.Run("key left 1");
+		Assert.True(Camera.main.transform.position.x > x + 10);
+		Play.Run("key left 5");
+		Assert.Equal(Pan.xMin, Camera.main.transform.position.x);
+		Play.Run("key right 10");
+		Assert.Equal(Pan.xMax, Camera.main.transform.position.x);
+
+		Play.Run("click BankButton");
+		Play.Run("key left 1");
+		Assert.Equal(Pan.xMax, Camera.main.transform.position.x);
+	}
+}
