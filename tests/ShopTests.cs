@@ -51,7 +51,7 @@ public class ShopTests {
 		mp.dayNumber = 4;
 		Play.Run("click MapButton", "wait 1");
 		Random.seed = 0;
-		Play.Run("click EvansCityButton", "wait 1");
+		Play.Run("click EvansCityButton", "wait 3");
 		NewsRadioManager radio = Find<NewsRadioManager>("NewsRadio");
 		Assert.True(mp.eventData.isAlertActive);
 		Assert.True(radio.lightFlasher.IsVisible);

@@ -296,7 +296,12 @@ public class TravelTests {
 		p.cars.trunkSpaceUsed = 30;
 		WinDetour(p, r => r.Next(0, 2) == 1);
 		Play.Run("click LootOkayButton");
-		Assert.Equal("You have no room to carry in your trunk to carry the extra supplies.", Find<dfLabel>("AlertMessageLabel").Text);
+		dfLabel alert = Find<dfLabel>("AlertMessageLabel");
+		Assert.Equal("You have no room to carry in your trunk to carry the extra supplies.", alert.Text);
+		Play.Run("wait 2");
+		Assert.Equal("DukesPoint3D", Application.loadedLevelName);
+		Play.Run("click AlertOkayButton");
+		Assert.False(alert.IsVisible);
 	}
 
 	[Theory]

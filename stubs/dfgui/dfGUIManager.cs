@@ -16,9 +16,9 @@ public class dfGUIManager : MonoBehaviour {
 		}
 	}
 
-	/// <summary>Clicks a shown control; while a modal is pushed, only inside the top modal. False when nothing happened.</summary>
+	/// <summary>Clicks a shown control; while a modal is pushed, only inside the top modal (a destroyed one is null, as in the engine). False when nothing happened.</summary>
 	public static bool Click(dfControl control) {
-		if (!control.IsShown || (modals.Count > 0 && !Inside(control, modals[modals.Count - 1]))) {
+		if (!control.IsShown || (modals.Count > 0 && !modals[modals.Count - 1].destroyed && !Inside(control, modals[modals.Count - 1]))) {
 			return false;
 		}
 		dfMouseEventArgs args = new dfMouseEventArgs();
