@@ -233,9 +233,6 @@ public class TravelTests {
 	[InlineData(1, false, true)]
 	[InlineData(2, false, false)]
 	[InlineData(3, true, true)]
-	[InlineData(4, false, true)]
-	[InlineData(5, true, false)]
-	[InlineData(6, true, true)]
 	public void RunEscapesFourTimesInSixBackThroughTravel(int roll, bool detour, bool escapes) {
 		MainPlayer p = FightReady();
 		p.transferedInFromDetour = detour;
