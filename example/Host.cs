@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 public static class Host {
 	public const float Frame = 1f / 30f;
-	static List<Component> unfilled = new List<Component>();
+	static List<KeyValuePair<Component, GameObject>> unfilled = new List<KeyValuePair<Component, GameObject>>();
 
 	/// <summary>A fresh start of the program: every scene registered, the intro loaded.</summary>
 	public static void Start() {
@@ -35,8 +35,8 @@ public static class Host {
 	static void Scene(string name, Action builder) {
 		Engine.scenes[name] = () => {
 			builder();
-			foreach (Component c in unfilled) {
-				Fill(c);
+			foreach (var c in unfilled) {
+				Fill(c.Key, c.Value);
 			}
 			unfilled.Clear();
 		};
@@ -51,10 +51,10 @@ public static class Host {
 		return go;
 	}
 
-	/// <summary>Adds a script whose still-null references get filled once the scene is built.</summary>
-	public static T Add<T>(GameObject go) where T : Component, new() {
+	/// <summary>Adds a script whose still-null references get filled, under fillUnder or its own object, once the scene is built.</summary>
+	public static T Add<T>(GameObject go, GameObject fillUnder = null) where T : Component, new() {
 		T c = go.AddComponent<T>();
-		unfilled.Add(c);
+		unfilled.Add(new KeyValuePair<Component, GameObject>(c, fillUnder ?? go));
 		return c;
 	}
 
@@ -62,20 +62,27 @@ public static class Host {
 		return Make(name, parent, active).AddComponent<T>();
 	}
 
-	/// <summary>Each still-null GameObject, Transform, library part or asset field gets a new child named after the field.</summary>
-	static void Fill(Component c) {
+	/// <summary>
+	/// Each still-null GameObject, Transform, library part or asset field, also in the script's own
+	/// serializable classes, gets a new child of the parent named after the field.
+	/// </summary>
+	static void Fill(object c, GameObject parent) {
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 			Type t = f.FieldType;
-			if (f.GetValue(c) != null) {
+			object value = f.GetValue(c);
+			if (value != null) {
+				if (t.Assembly == typeof(MainPlayer).Assembly && !typeof(Object).IsAssignableFrom(t)) {
+					Fill(value, parent);
+				}
 				continue;
 			}
 			if (t == typeof(GameObject)) {
-				f.SetValue(c, Make(f.Name, c.gameObject));
+				f.SetValue(c, Make(f.Name, parent));
 			} else if (t == typeof(Transform)) {
-				f.SetValue(c, Make(f.Name, c.gameObject).transform);
+				f.SetValue(c, Make(f.Name, parent).transform);
 			} else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Engine).Assembly) {
 				MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t);
-				f.SetValue(c, add.Invoke(Make(f.Name, c.gameObject), null));
+				f.SetValue(c, add.Invoke(Make(f.Name, parent), null));
 			} else if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Texture2D)) {
 				Object asset = (Object)Activator.CreateInstance(t);
 				asset.name = f.Name;

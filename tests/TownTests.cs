@@ -77,35 +77,30 @@ public class TownTests {
 		Assert.False(Play.Player.eventData.isAlertActive);
 	}
 
-	[Fact]
-	public void ArrivingInTheEventsTownAppliesItsPricesWhileItLasts() {
-		NewGame();
+	static MainPlayer.NewsEvent News(string town, string item, int daysAvailable, int daysSince) {
 		MainPlayer.NewsEvent news = Play.Player.eventData;
-		news.location = "AnthemCity3D";
-		news.items.Add("ALL");
+		news.location = town;
+		news.items.Clear();
+		news.items.Add(item);
 		news.increase = true;
-		news.daysAvailable = 2;
-		news.daysSinceAlertActive = 2;
+		news.daysAvailable = daysAvailable;
+		news.daysSinceAlertActive = daysSince;
 		news.isAlertActive = true;
+		return news;
+	}
+
+	[Fact]
+	public void ArrivingInTheEventsTownAppliesItsPricesOnlyWhileItLasts() {
+		NewGame();
+		MainPlayer.NewsEvent news = News("AnthemCity3D", "ALL", 2, 2);
 		Arrive("AnthemCity3D");
 		Assert.Equal(110, Play.Player.AMMO_PRICE_MIN);
 		Assert.Equal(200, Play.Player.LUX_PRICE_MAX);
 		Assert.False(news.isAlertActive);
-
 		Arrive("AnthemCity3D");
 		Assert.Equal(0, Play.Player.AMMO_PRICE_MIN);
-	}
 
-	[Fact]
-	public void AnEventPastItsDaysIsIgnored() {
-		NewGame();
-		MainPlayer.NewsEvent news = Play.Player.eventData;
-		news.location = "WHickory3D";
-		news.items.Add("ammo");
-		news.increase = true;
-		news.daysAvailable = 3;
-		news.daysSinceAlertActive = 4;
-		news.isAlertActive = true;
+		News("WHickory3D", "ammo", 3, 4);
 		Arrive("WHickory3D");
 		Assert.Equal(0, Play.Player.AMMO_PRICE_MIN);
 		Assert.True(news.isAlertActive);

@@ -1,7 +1,6 @@
 // The player's windows, children of the persistent player object: market, item card, outpost,
 // garage, bank, inventory and news radio. Each shop's manager sits on the window's parent; the
 // window itself is inactive until opened.
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes {
@@ -39,8 +38,8 @@ public static partial class Scenes {
 
 	static GameObject Market(GameObject player, GameObject alert, ItemCardPopupManager card) {
 		GameObject go = Host.Make("MarketWindow2.0", player);
-		Market_Handler market = Host.Add<Market_Handler>(go);
 		GameObject window = Host.Make("MarketWindow", go, false);
+		Market_Handler market = Host.Add<Market_Handler>(go, window);
 		Host.Add<OpenMarket>(player).marketWindow = window;
 		market.mainPlayer = player;
 		market.alertPopup = alert;
@@ -57,8 +56,6 @@ public static partial class Scenes {
 		market.sellPopup = Popup("SellPopup", window, "YesSellButton", "NoButton");
 		market.marketHelpPopup = Popup("MarketHelpPopup", window, "MarketHelpNextButton");
 		market.bubGameObject = Host.Make("Bub", window, false);
-		Inside(market, window);
-		Inside(market.PlayerSavedAmounts, window);
 
 		ShowPreviousPurchasedPriceMarket ppp = Host.Add<ShowPreviousPurchasedPriceMarket>(window);
 		ppp.mainPlayer = player;
@@ -74,8 +71,8 @@ public static partial class Scenes {
 
 	static void Outpost(GameObject player, MainPlayer mp, GameObject alert) {
 		GameObject go = Host.Make("Outpost2.0", player);
-		Outpost_Manager2 outpost = Host.Add<Outpost_Manager2>(go);
 		GameObject window = Host.Make("OutpostWindow", go, false);
+		Outpost_Manager2 outpost = Host.Add<Outpost_Manager2>(go, window);
 		Host.Add<OpenOutpost>(player).outpostWindow = window;
 		outpost.mainPlayer = player;
 		outpost.alertPopup = alert;
@@ -94,13 +91,12 @@ public static partial class Scenes {
 		outpost.buyPopupCardPrice = Host.Control<dfLabel>("buyPopupCardPrice", outpost.buyPopup.gameObject);
 		outpost.outpostHelpPopup = Popup("OutpostHelpPopup", window, "OutpostHelpNextButton");
 		outpost.bubGameObject = Host.Make("Bub", window, false);
-		Inside(outpost, window);
 	}
 
 	static void Garage(GameObject player, MainPlayer mp, GameObject alert) {
 		GameObject go = Host.Make("GarageWindow2.0", player);
-		GarageManager garage = Host.Add<GarageManager>(go);
 		GameObject window = Host.Make("GarageWindow", go, false);
+		GarageManager garage = Host.Add<GarageManager>(go, window);
 		Host.Add<OpenGarage>(player).garageWindow = window;
 		garage.mainPlayer = player;
 		garage.alertPopup = alert;
@@ -124,7 +120,6 @@ public static partial class Scenes {
 		garage.buyPopupCardPrice = Host.Control<dfLabel>("buyPopupCardPrice", garage.buyPopup.gameObject);
 		garage.garageHelpPopup = Popup("GarageHelpPopup", window, "GarageHelpNextButton");
 		garage.bubGameObject = Host.Make("Bub", window, false);
-		Inside(garage, window);
 	}
 
 	static void Bank(GameObject player, GameObject alert) {
@@ -178,14 +173,5 @@ public static partial class Scenes {
 
 	static void Set(object target, string field, object value) {
 		target.GetType().GetField(field).SetValue(target, value);
-	}
-
-	/// <summary>Makes the script's still-null controls inside its window, so they show and hide with it.</summary>
-	static void Inside(object script, GameObject window) {
-		foreach (FieldInfo f in script.GetType().GetFields()) {
-			if (f.GetValue(script) == null && typeof(dfControl).IsAssignableFrom(f.FieldType)) {
-				f.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(Host.Make(f.Name, window), null));
-			}
-		}
 	}
 }
