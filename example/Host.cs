@@ -58,8 +58,8 @@ public static class Host {
 		return c;
 	}
 
-	public static T Control<T>(string name, GameObject parent, bool active = true) where T : Component, new() {
-		return Make(name, parent, active).AddComponent<T>();
+	public static T Control<T>(string name, GameObject parent) where T : Component, new() {
+		return Make(name, parent).AddComponent<T>();
 	}
 
 	/// <summary>
@@ -89,11 +89,6 @@ public static class Host {
 				f.SetValue(c, asset);
 			}
 		}
-	}
-
-	/// <summary>The first active object of that name.</summary>
-	public static GameObject Find(string name) {
-		return Engine.Objects.FirstOrDefault(go => go.name == name);
 	}
 
 	public static void Wait(float seconds) {
@@ -133,7 +128,7 @@ public static class Host {
 
 	static string Play(string[] w) {
 		float number;
-		GameObject target = w.Length > 1 ? Find(w[1]) : null;
+		GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
 		switch (w[0]) {
 		case "wait":
 			if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
@@ -172,7 +167,7 @@ public static class Host {
 			Input.Click(target.transform.position);
 			break;
 		case "hit":
-			GameObject other = Find(w[2]);
+			GameObject other = GameObject.Find(w[2]);
 			if (other == null) {
 				return "no object named " + w[2];
 			}

@@ -1,5 +1,5 @@
 // Stand-in for iTween: moves its object to a position over a time, then sends its oncomplete
-// message to oncompletetarget (its own object when unset).
+// message to its own object.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ public class iTween : MonoBehaviour {
 	public Vector3 position;
 	public float time = 1f;
 	public string oncomplete;
-	public GameObject oncompletetarget;
 	Vector3 from;
 	float elapsed;
 
@@ -25,7 +24,7 @@ public class iTween : MonoBehaviour {
 			running.Remove(this);
 			enabled = false;
 			if (oncomplete != "") {
-				(oncompletetarget ?? gameObject).SendMessage(oncomplete);
+				gameObject.SendMessage(oncomplete);
 			}
 		}
 	}

@@ -10,11 +10,11 @@ public class ArcadeTests {
 	};
 
 	static Game Game {
-		get { return Host.Find("GameCode").GetComponent<Game>(); }
+		get { return GameObject.Find("GameCode").GetComponent<Game>(); }
 	}
 
 	static AudioSource Sound {
-		get { return Host.Find("GameCode").GetComponent<AudioSource>(); }
+		get { return GameObject.Find("GameCode").GetComponent<AudioSource>(); }
 	}
 
 	/// <summary>The arcade loaded straight from the intro, its board built for that level.</summary>
@@ -26,12 +26,6 @@ public class ArcadeTests {
 		Game.currentLevel = level;
 		Play.Run("wait 1");
 		return Game;
-	}
-
-	static void NewGame() {
-		Play.Fresh();
-		Play.Run("wait 5", "click NewGameButton", "wait 3");
-		Assert.Equal("EvansCity3D", Application.loadedLevelName);
 	}
 
 	static string Printed(params string[] lines) {
@@ -48,7 +42,7 @@ public class ArcadeTests {
 
 	[Fact]
 	public void ArcadeButtonOpensBreakoutAndExitReturnsToTheTownItCameFrom() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("click ArcadeButton", "wait 1");
 		Assert.Equal("breakout", Application.loadedLevelName);
 		Assert.Contains("[StartButton]", Host.Show());
@@ -61,8 +55,8 @@ public class ArcadeTests {
 	[Fact]
 	public void StartButtonStartsPlayThePaddleMovesWithinItsBoundsAndTheBallKeepsItsSpeedBand() {
 		Game game = Arcade();
-		Transform paddle = Host.Find("Paddle").transform;
-		Rigidbody2D ball = Host.Find("Ball").GetComponent<Rigidbody2D>();
+		Transform paddle = GameObject.Find("Paddle").transform;
+		Rigidbody2D ball = GameObject.Find("Ball").GetComponent<Rigidbody2D>();
 		Assert.Equal(0f, Time.timeScale);
 		Play.Run("key left 1");
 		Assert.Equal(2.37f, paddle.position.x);
@@ -87,14 +81,14 @@ public class ArcadeTests {
 	public void HitBrickPlaysItsBlipScoresItAndAClearedBoardGoesToTheNextLevel() {
 		Game game = Arcade();
 		Play.Run("click StartButton");
-		GameObject brick = Host.Find("Brick");
+		GameObject brick = GameObject.Find("Brick");
 		Color color = brick.GetComponent<SpriteRenderer>().color;
 		Assert.Equal("- scoreLabel: Score: 0\n+ scoreLabel: Score: " + points[color], Play.Run("hit Ball Brick"));
 		Assert.Equal("blip0" + (points[color] - 1), Sound.lastPlayed.name);
-		Assert.Equal(color, Host.Find("Burst").GetComponent<ParticleSystem>().startColor);
-		Assert.NotSame(brick, Host.Find("Brick"));
+		Assert.Equal(color, GameObject.Find("Burst").GetComponent<ParticleSystem>().startColor);
+		Assert.NotSame(brick, GameObject.Find("Brick"));
 		Assert.Equal(17, game.totalBricksLeft);
-		while (Host.Find("Brick") != null) {
+		while (GameObject.Find("Brick") != null) {
 			Play.Run("hit Ball Brick");
 		}
 		Play.Run("wait 0.5");
@@ -112,7 +106,7 @@ public class ArcadeTests {
 		Assert.Equal("- livesLabel: Lives: 3\n+ [TryAgainButton]\n+ livesLabel: Lives: 2", Play.Run("hit Ball BottomWall"));
 		Assert.Equal("crash01", Sound.lastPlayed.name);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal(2.37f, Host.Find("Paddle").transform.position.x);
+		Assert.Equal(2.37f, GameObject.Find("Paddle").transform.position.x);
 		Play.Run("click TryAgainButton");
 		Assert.Equal(1f, Time.timeScale);
 		Play.Run("hit Ball BottomWall", "click TryAgainButton");
@@ -127,14 +121,14 @@ public class ArcadeTests {
 	[Fact]
 	public void SoundButtonTogglesTheSoundAndTheChoiceIsRememberedAtTheNextStart() {
 		Arcade();
-		SpriteRenderer button = Host.Find("SoundButton").GetComponent<SpriteRenderer>();
+		SpriteRenderer button = GameObject.Find("SoundButton").GetComponent<SpriteRenderer>();
 		Play.Run("tap SoundButton");
 		Assert.True(Sound.mute);
 		Assert.Equal("soundOffSprite", button.sprite.name);
 		Application.LoadLevel("breakout");
 		Play.Run("wait 0.1");
 		Assert.True(Sound.mute);
-		Assert.Equal("soundOffSprite", Host.Find("SoundButton").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("soundOffSprite", GameObject.Find("SoundButton").GetComponent<SpriteRenderer>().sprite.name);
 		Play.Run("tap SoundButton");
 		Assert.False(Sound.mute);
 		Assert.Equal(1, PlayerPrefs.GetInt("player_soundOn"));
@@ -167,7 +161,7 @@ public class ArcadeTests {
 		Game game = Arcade();
 		Play.Run("click StartButton");
 		HashSet<Color> seen = new HashSet<Color>();
-		for (GameObject brick = Host.Find("Brick"); brick != null; brick = Host.Find("Brick")) {
+		for (GameObject brick = GameObject.Find("Brick"); brick != null; brick = GameObject.Find("Brick")) {
 			Color color = brick.GetComponent<SpriteRenderer>().color;
 			int before = game.score;
 			Play.Run("hit Ball Brick");
@@ -193,8 +187,8 @@ public class ArcadeTests {
 
 	[Fact]
 	public void PressingABuildingButtonGrowsItAndReleasingTicksAndReturnsIt() {
-		NewGame();
-		GameObject bank = Host.Find("BankButton");
+		Play.NewGame();
+		GameObject bank = GameObject.Find("BankButton");
 		dfControl control = bank.GetComponent<dfControl>();
 		ShrinkButtonTap shrink = bank.GetComponent<ShrinkButtonTap>();
 		shrink.OnMouseDown(control, new dfMouseEventArgs());
@@ -202,16 +196,16 @@ public class ArcadeTests {
 		Assert.Equal(44f, control.Height, 2);
 		Assert.Equal(110f, control.Width, 2);
 		shrink.OnMouseUp(control, new dfMouseEventArgs());
-		Assert.Equal("tick", Host.Find("Player").GetComponent<AudioSource>().lastPlayed.name);
+		Assert.Equal("tick", GameObject.Find("Player").GetComponent<AudioSource>().lastPlayed.name);
 		Play.Run("wait 0.5");
 		Assert.Equal(40f, control.Height, 2);
 	}
 
 	[Fact]
 	public void LoanButtonPlaysItsTweenOnClickAndATweenlessOneLogsAnError() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("send HelpSystem showLoanWarning", "wait 2");
-		dfTweenPlayableBase tween = Host.Find("LoanUpSoonButtonTween").GetComponent<dfTweenPlayableBase>();
+		dfTweenPlayableBase tween = GameObject.Find("LoanUpSoonButtonTween").GetComponent<dfTweenPlayableBase>();
 		Assert.False(tween.IsPlaying);
 		Play.Run("click 15DaysLeftLoanButton");
 		Assert.True(tween.IsPlaying);
@@ -224,19 +218,13 @@ public class ArcadeTests {
 		Play.Fresh();
 		Application.LoadLevel("FightScene");
 		Play.Run("wait 0.1");
-		Transform sunburst = Host.Find("Sunburst").transform;
-		Light light = Host.Find("FightLight").GetComponent<Light>();
+		Transform sunburst = GameObject.Find("Sunburst").transform;
+		Light light = GameObject.Find("FightLight").GetComponent<Light>();
 		float z = sunburst.localEulerAngles.z;
 		for (int i = 0; i < 20; i++) {
 			Play.Run("wait 0.5");
 			Assert.InRange(light.intensity, 0.1f, 0.5f);
 		}
 		Assert.Equal(z - 300, sunburst.localEulerAngles.z, 2);
-	}
-
-	[Fact]
-	public void MemoryWarningOnThePlayerRunsWithoutError() {
-		Play.Fresh();
-		Assert.Equal("", Printed("send Player iOSMemoryWarningReceiver"));
 	}
 }

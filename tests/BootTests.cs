@@ -19,10 +19,10 @@ public class BootTests {
 		Play.Fresh();
 		Play.Run("wait 3.2");
 		Assert.Equal("no shown control named NewGameButton", Play.Run("click NewGameButton"));
-		Assert.NotNull(Host.Find("SkipIntroButton"));
+		Assert.NotNull(GameObject.Find("SkipIntroButton"));
 		Play.Run("wait 2");
-		Assert.Null(Host.Find("SkipIntroButton"));
-		Assert.Equal(new Vector3(17, 9, 6).ToString(), Host.Find("Main Camera").transform.position.ToString());
+		Assert.Null(GameObject.Find("SkipIntroButton"));
+		Assert.Equal(new Vector3(17, 9, 6).ToString(), GameObject.Find("Main Camera").transform.position.ToString());
 		Assert.Equal("", Play.Run("click ContinueButton"));
 	}
 }

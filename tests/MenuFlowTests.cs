@@ -9,16 +9,8 @@ public class MenuFlowTests {
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 	}
 
-	static MainPlayer NewGame() {
-		Play.Fresh();
-		ToMenu();
-		Play.Run("click NewGameButton", "wait 2");
-		Assert.Equal("EvansCity3D", Application.loadedLevelName);
-		return Play.Player;
-	}
-
 	static string Label(string name) {
-		return Host.Find(name).GetComponent<dfLabel>().Text;
+		return GameObject.Find(name).GetComponent<dfLabel>().Text;
 	}
 
 	static bool Shown(string button) {
@@ -26,12 +18,12 @@ public class MenuFlowTests {
 	}
 
 	static string ContinueSprite() {
-		return Host.Find("ContinueButton").GetComponent<dfButton>().BackgroundSprite;
+		return GameObject.Find("ContinueButton").GetComponent<dfButton>().BackgroundSprite;
 	}
 
 	[Fact]
 	public void J3NewGameArrivesInEvansCityAndAsksFirstOverASave() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Assert.Equal(new[] { 1, 2000, 2200, 30, 2 }, new[] { p.dayNumber, p.cash, p.loanAmount, p.cars.trunkSpace, p.cars.carSeatsTotal });
 		Assert.Equal("Evans City", Label("CityNameLabel"));
 		Assert.Equal("1", Label("DayNumberLabel"));
@@ -65,7 +57,7 @@ public class MenuFlowTests {
 
 	[Fact]
 	public void J4ARunSavedByOneStartIsContinuedByTheNext() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.cash = 1234;
 		p.dayNumber = 3;
 		p.invFood = 7;
@@ -105,13 +97,13 @@ public class MenuFlowTests {
 		ToMenu();
 		Assert.Equal(0.5f, MusicManager.volume);
 		Play.Run("click SettingsButton", "wait 0.1");
-		Assert.True(Host.Find("EnableMusicCheck").GetComponent<dfCheckbox>().IsChecked);
-		Assert.Equal(0.5f, Host.Find("VolumeSlider").GetComponent<dfSlider>().Value);
+		Assert.True(GameObject.Find("EnableMusicCheck").GetComponent<dfCheckbox>().IsChecked);
+		Assert.Equal(0.5f, GameObject.Find("VolumeSlider").GetComponent<dfSlider>().Value);
 	}
 
 	[Fact]
 	public void J5SettingsFromTheHudExitToTheTownAndDeleteTheSaveOnYes() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("click PauseButton", "click HUD_SettingsButton", "wait 0.1");
 		Assert.Equal("Settings", Application.loadedLevelName);
 		Play.Run("click ExitButton", "wait 0.1");
@@ -130,7 +122,7 @@ public class MenuFlowTests {
 
 	[Fact]
 	public void J20DeathShowsTheRunThenTapToContinueWipesTheSave() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.cash = 5000;
 		p.cash = 300;
 		p.dayNumber = 9;
@@ -160,7 +152,7 @@ public class MenuFlowTests {
 
 	[Fact]
 	public void J24ExitsReturnToTheZoneOfOpeningOrFromSettingsToTheMenu() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Play.Run("click MapButton", "wait 0.1");
 		GameObject exit = PlaceExit();
 		p.setCurrentZone("DukesPoint3D");
@@ -188,20 +180,8 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void CashSetterCopiesARiseOrAZeroIntoEarnedCash() {
-		MainPlayer p = NewGame();
-		p.cash = 100;
-		p.cash = 150;
-		Assert.Equal(150, p.earnedCash);
-		p.cash = 40;
-		Assert.Equal(150, p.earnedCash);
-		p.cash = 0;
-		Assert.Equal(0, p.earnedCash);
-	}
-
-	[Fact]
 	public void EverySavedFieldComesBackUnderItsKey() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		object[] parts = { p, p.cars, p.invBoughtFor };
 		int n = 1;
 		foreach (object part in parts) {

@@ -13,6 +13,18 @@ static class Play {
 		Host.Start();
 	}
 
+	/// <summary>A new game from the menu: day 1 in Evans City, the help tour open.</summary>
+	public static MainPlayer NewGame() {
+		Fresh();
+		Run("wait 5", "click NewGameButton", "wait 3");
+		Assert.Equal("EvansCity3D", Application.loadedLevelName);
+		return Player;
+	}
+
+	public static T Find<T>(string name) {
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
 	public static MainPlayer Player {
 		get { return GameObject.FindGameObjectWithTag("Player").GetComponent<MainPlayer>(); }
 	}

@@ -4,20 +4,15 @@ using Xunit;
 
 public class ShopTests {
 	static MainPlayer InTown() {
-		Play.Fresh();
-		Play.Run("wait 5", "click NewGameButton", "wait 3", "click SkipButton");
-		Assert.Equal("EvansCity3D", Application.loadedLevelName);
-		return Play.Player;
+		MainPlayer mp = Play.NewGame();
+		Play.Run("click SkipButton");
+		return mp;
 	}
 
 	/// <summary>The text of the first shown label of that name, or null.</summary>
 	static string Text(string name) {
 		dfLabel label = Engine.Objects.Where(go => go.name == name).Select(go => go.GetComponent<dfLabel>()).FirstOrDefault(l => l != null && l.IsVisible);
 		return label == null ? null : label.Text;
-	}
-
-	static T Find<T>(string name) {
-		return Host.Find(name).GetComponent<T>();
 	}
 
 	/// <summary>Clears the entry and types the number on the keyboard.</summary>
@@ -29,7 +24,7 @@ public class ShopTests {
 	}
 
 	static void Select(string coverflow, string item) {
-		dfCoverflow cards = Find<dfCoverflow>(coverflow);
+		dfCoverflow cards = Play.Find<dfCoverflow>(coverflow);
 		int index = Enumerable.Range(0, cards.length).First(i => cards.getControlAtIndex(i).name == item);
 		Play.Run("select " + coverflow + " " + index);
 	}
@@ -52,7 +47,7 @@ public class ShopTests {
 		Play.Run("click MapButton", "wait 1");
 		Random.seed = 0;
 		Play.Run("click EvansCityButton", "wait 3");
-		NewsRadioManager radio = Find<NewsRadioManager>("NewsRadio");
+		NewsRadioManager radio = Play.Find<NewsRadioManager>("NewsRadio");
 		Assert.True(mp.eventData.isAlertActive);
 		Assert.True(radio.lightFlasher.IsVisible);
 		Assert.Equal("Coal Hollow", Text("areaNameLabel"));
@@ -78,9 +73,9 @@ public class ShopTests {
 		Assert.Equal("$1700", Text("loanAmountTextMesh"));
 		Assert.Equal("", Text("quantityAmountLabel"));
 		Play.Run("click LoanButton");
-		Assert.True(Find<dfPanel>("LoanPopup").IsVisible);
+		Assert.True(Play.Find<dfPanel>("LoanPopup").IsVisible);
 		Play.Run("click ExitButton");
-		Assert.Null(Host.Find("BankWindow"));
+		Assert.Null(GameObject.Find("BankWindow"));
 		Assert.True(mp.HUDToolbar.activeInHierarchy);
 		Assert.True(Camera.main.GetComponent<PanCamera>().enabled);
 	}
@@ -115,7 +110,7 @@ public class ShopTests {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton");
-		Market_Handler market = Find<Market_Handler>("MarketWindow2.0");
+		Market_Handler market = Play.Find<Market_Handler>("MarketWindow2.0");
 		Assert.True(market.marketHelpPopup.IsVisible);
 		Play.Run("click MarketHelpNextButton");
 		Assert.True(mp.hasBeenToMarket);
@@ -143,7 +138,7 @@ public class ShopTests {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton", "click FoodPanel");
-		Market_Handler market = Find<Market_Handler>("MarketWindow2.0");
+		Market_Handler market = Play.Find<Market_Handler>("MarketWindow2.0");
 		int stock = market.foodAmount;
 		Type(stock + 1);
 		Play.Run("click BuyButton");
@@ -175,12 +170,12 @@ public class ShopTests {
 		Random.seed = 16;
 		Application.LoadLevel("RandomScene");
 		Play.Run("wait 0.1", "click YesButton");
-		Market_Handler market = Find<Market_Handler>("MarketWindow2.0");
-		Assert.NotNull(Host.Find("MarketWindow"));
+		Market_Handler market = Play.Find<Market_Handler>("MarketWindow2.0");
+		Assert.NotNull(GameObject.Find("MarketWindow"));
 		Assert.InRange(market.foodPrice, 20, 29);
 		Play.Run("click ExitButton", "wait 0.1");
 		Assert.Equal("Travel_Loader", Application.loadedLevelName);
-		Assert.Null(Host.Find("MarketWindow"));
+		Assert.Null(GameObject.Find("MarketWindow"));
 		Assert.False(mp.newMarketFromDetour);
 	}
 
@@ -189,12 +184,12 @@ public class ShopTests {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton", "click FoodPanel", "key 1", "click BuyButton", "click CancelButton");
-		int price = Find<Market_Handler>("MarketWindow2.0").foodPrice;
+		int price = Play.Find<Market_Handler>("MarketWindow2.0").foodPrice;
 		Assert.Null(Text("foodPPPLabel"));
 		Play.Run("click ShowPPPButton");
 		Assert.Equal("$" + price, Text("foodPPPLabel"));
 		Assert.Equal("$0", Text("waterPPPLabel"));
-		Assert.Equal("PPPPressed", Find<dfButton>("ShowPPPButton").BackgroundSprite);
+		Assert.Equal("PPPPressed", Play.Find<dfButton>("ShowPPPButton").BackgroundSprite);
 		Play.Run("click ShowPPPButton");
 		Assert.Null(Text("foodPPPLabel"));
 	}
@@ -203,7 +198,7 @@ public class ShopTests {
 	public void J13OutpostSellsTheSelectedCardAndTrashedCardsComeBackAfterATrip() {
 		MainPlayer mp = InTown();
 		OpenShop("OutpostButton");
-		Assert.True(Find<Outpost_Manager2>("Outpost2.0").outpostHelpPopup.IsVisible);
+		Assert.True(Play.Find<Outpost_Manager2>("Outpost2.0").outpostHelpPopup.IsVisible);
 		Play.Run("click OutpostHelpNextButton");
 		Assert.True(mp.hasBeenToOutpost);
 		Select("CardCoverFlow", "LeatherJacket");
@@ -215,7 +210,7 @@ public class ShopTests {
 		Assert.Equal("Leather Jacket", Text("buyPopupItemName"));
 		Play.Run("click YesButton");
 		Assert.Equal(new[] { 25, 2000 - price }, new[] { mp.armor, mp.cash });
-		Assert.Equal(8, Find<dfCoverflow>("CardCoverFlow").length);
+		Assert.Equal(8, Play.Find<dfCoverflow>("CardCoverFlow").length);
 		Play.Run("click ExitButton");
 		Assert.True(mp.HUDToolbar.activeInHierarchy);
 
@@ -256,7 +251,7 @@ public class ShopTests {
 	public void J14GarageSellsTheSelectedCarIntoTheGarageListAndSaves() {
 		MainPlayer mp = InTown();
 		OpenShop("GarageButton");
-		Assert.True(Find<GarageManager>("GarageWindow2.0").garageHelpPopup.IsVisible);
+		Assert.True(Play.Find<GarageManager>("GarageWindow2.0").garageHelpPopup.IsVisible);
 		Play.Run("click GarageHelpNextButton");
 		Assert.True(mp.hasBeenToGarage);
 		Select("CarCoverFlow", "NomadPanel");
@@ -268,7 +263,7 @@ public class ShopTests {
 		Assert.Equal(new[] { 5000 - price, 50, 6, 2 }, new[] { mp.cash, mp.cars.trunkSpace, mp.cars.carSeatsTotal, mp.cars.driversUsed });
 		Assert.Equal(new[] { "The Nomad" }, mp.cars.garage);
 		Assert.Equal(50, PlayerPrefs.GetInt("player_trunkSpace"));
-		Assert.Equal(5, Find<dfCoverflow>("CarCoverFlow").length);
+		Assert.Equal(5, Play.Find<dfCoverflow>("CarCoverFlow").length);
 		Play.Run("click ExitButton");
 		Assert.True(mp.HUDToolbar.activeInHierarchy);
 	}
@@ -293,17 +288,17 @@ public class ShopTests {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton", "click FoodPanel", "key 4", "click BuyButton", "click CancelButton", "click ExitButton");
-		int price = Find<Market_Handler>("MarketWindow2.0").foodPrice;
+		int price = Play.Find<Market_Handler>("MarketWindow2.0").foodPrice;
 		mp.health = 60;
 		Play.Run("click InventoryButton");
 		Assert.False(mp.HUDToolbar.activeInHierarchy);
 		string[] labels = { "foodText", "boughtPriceFood", "dayNumberLabel", "playerCashLabel", "loanAmountLabel", "trunkSpaceLabel", "peopleText" };
 		string[] expected = { "4", "$" + price, "1", "$" + (2000 - 4 * price), "$2200", "4 / 30", "2" };
 		Assert.Equal(expected, labels.Select(Text));
-		Assert.Equal(60, Find<dfProgressBar>("healthProgressBar").Value);
-		Assert.Equal("EvansCity", Find<dfSprite>("currentLocationImage").SpriteName);
+		Assert.Equal(60, Play.Find<dfProgressBar>("healthProgressBar").Value);
+		Assert.Equal("EvansCity", Play.Find<dfSprite>("currentLocationImage").SpriteName);
 		Play.Run("click ExitButton");
-		Assert.Null(Host.Find("InventoryWindow"));
+		Assert.Null(GameObject.Find("InventoryWindow"));
 		Assert.True(mp.HUDToolbar.activeInHierarchy);
 		Play.Run("click InventoryButton", "click MapButton", "wait 0.1");
 		Assert.Equal("Map", Application.loadedLevelName);

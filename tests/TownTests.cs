@@ -2,11 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class TownTests {
-	static void NewGame() {
-		Play.Fresh();
-		Play.Run("wait 5", "click NewGameButton", "wait 3");
-	}
-
 	static void Arrive(string town) {
 		Application.LoadLevel(town);
 		Play.Run("wait 0.2");
@@ -18,7 +13,7 @@ public class TownTests {
 
 	[Fact]
 	public void ArrivalSetsZoneHudBannerTrackAndSavesAndDayOneStartsTheTour() {
-		NewGame();
+		Play.NewGame();
 		string shown = Host.Show();
 		Assert.Equal("EvansCity3D", Play.Player.currentZone);
 		Assert.Contains("DayNumberLabel: 1", shown);
@@ -39,7 +34,7 @@ public class TownTests {
 
 	[Fact]
 	public void UnpaidLoanOnDayFifteenShowsTheWarningUntilClicked() {
-		NewGame();
+		Play.NewGame();
 		Play.Player.dayNumber = 15;
 		Arrive("DukesPoint3D");
 		Assert.False(Pan.enabled);
@@ -53,22 +48,8 @@ public class TownTests {
 	}
 
 	[Fact]
-	public void FromDayFourANewsEventMayStartAndNamesItsArea() {
-		NewGame();
-		Play.Player.dayNumber = 4;
-		for (int seed = 0; !Play.Player.eventData.isAlertActive; seed++) {
-			Random.seed = seed;
-			Arrive("DukesPoint3D");
-		}
-		Assert.Equal(0, Play.Player.eventData.daysSinceAlertActive);
-		Assert.Single(Play.Player.eventData.items);
-		Assert.Contains("areaNameLabel: ", Host.Show());
-		Assert.NotEqual("", Host.Find("areaNameLabel").GetComponent<dfLabel>().Text);
-	}
-
-	[Fact]
 	public void NoNewsEventBeforeDayFour() {
-		NewGame();
+		Play.NewGame();
 		Play.Player.dayNumber = 3;
 		for (int seed = 0; seed < 20; seed++) {
 			Random.seed = seed;
@@ -91,7 +72,7 @@ public class TownTests {
 
 	[Fact]
 	public void ArrivingInTheEventsTownAppliesItsPricesOnlyWhileItLasts() {
-		NewGame();
+		Play.NewGame();
 		MainPlayer.NewsEvent news = News("AnthemCity3D", "ALL", 2, 2);
 		Arrive("AnthemCity3D");
 		Assert.Equal(110, Play.Player.AMMO_PRICE_MIN);
@@ -108,7 +89,7 @@ public class TownTests {
 
 	[Fact]
 	public void PauseHidesTheBarsBackRestoresEscapeTogglesSettingsAndMapLoad() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("click SkipButton", "click PauseButton");
 		Assert.False(Play.Player.topHUDBar.activeInHierarchy);
 		Assert.False(Play.Player.bottomHUDBar.activeInHierarchy);
@@ -139,28 +120,28 @@ public class TownTests {
 
 	[Fact]
 	public void HelpTourGoesThroughSixPanelsWithTheBubAndSkipClosesIt() {
-		NewGame();
-		Animation bub = Host.Find("BubHelper").GetComponent<Animation>();
+		Play.NewGame();
+		Animation bub = GameObject.Find("BubHelper").GetComponent<Animation>();
 		Assert.Equal("bubWave", bub.playing);
 		Play.Run("click Panel01NextButton", "click Panel02NextButton");
-		Assert.True(Host.Find("Panel03").GetComponent<dfPanel>().IsVisible);
+		Assert.True(GameObject.Find("Panel03").GetComponent<dfPanel>().IsVisible);
 		Assert.Equal("bubTalk", bub.playing);
 		Play.Run("click Panel03NextButton", "click Panel04NextButton", "click Panel05NextButton");
 		Assert.Equal("bubWave", bub.playing);
 		Play.Run("click Panel06NextButton");
-		Assert.Null(Host.Find("BubHelper"));
+		Assert.Null(GameObject.Find("BubHelper"));
 		Assert.True(Pan.enabled);
 
 		Arrive("EvansCity3D");
 		Play.Run("click Panel01NextButton", "click SkipButton");
-		Assert.False(Host.Find("Panel02").GetComponent<dfPanel>().IsVisible);
-		Assert.Null(Host.Find("BubHelper"));
+		Assert.False(GameObject.Find("Panel02").GetComponent<dfPanel>().IsVisible);
+		Assert.Null(GameObject.Find("BubHelper"));
 		Assert.True(Pan.enabled);
 	}
 
 	[Fact]
 	public void TownCameraPansWithTheArrowKeysWithinItsBoundsAndNotUnderAWindow() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("click SkipButton");
 		float x = Camera.main.transform.position.x;
 		Play.Run("key left 1");

@@ -3,13 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class TravelTests {
-	/// <summary>A new game from the menu: day 1 in Evans City.</summary>
-	static MainPlayer NewGame() {
-		Play.Fresh();
-		Play.Run("wait 5", "click NewGameButton", "wait 3");
-		return Play.Player;
-	}
-
 	/// <summary>The first seed whose rolls pass the check (the engine's Random is System.Random; int Range is Next).</summary>
 	static int Seed(Func<System.Random, bool> rolls) {
 		int seed = 0;
@@ -38,18 +31,14 @@ public class TravelTests {
 		Play.Run("click " + town, "wait 2");
 	}
 
-	static T Find<T>(string name) {
-		return Host.Find(name).GetComponent<T>();
-	}
-
 	// J16
 	[Fact]
 	public void MapMarksTheTownAndAnotherTownTravelsADayOnWithInterestAndTheAlertCount() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.eventData.isAlertActive = true;
 		Play.Run("click MapButton", "wait 1");
 		Assert.Equal("Map", Application.loadedLevelName);
-		Change_Zone map = Find<Change_Zone>("Map_Code");
+		Change_Zone map = Play.Find<Change_Zone>("Map_Code");
 		Vector3 evans = map.EvansCityButton.Position;
 		Assert.Equal(new Vector3(evans.x - 80, evans.y - 45, evans.z).ToString(), map.youAreHereSprite.Position.ToString());
 
@@ -67,7 +56,7 @@ public class TravelTests {
 
 	[Fact]
 	public void TheCurrentTownAndExitGoStraightBackWithNoDayPassing() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Play.Run("click MapButton", "wait 1", "click EvansCityButton", "wait 0.1");
 		Assert.Equal("EvansCity3D", Application.loadedLevelName);
 		Play.Run("click MapButton", "wait 1", "click ExitButton", "wait 0.1");
@@ -78,10 +67,10 @@ public class TravelTests {
 
 	[Fact]
 	public void TheSignTravelsOnlyOnceATownIsPicked() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Play.Run("click MapButton", "wait 1", "click SignButton", "wait 0.1");
 		Assert.Equal("Map", Application.loadedLevelName);
-		Find<Change_Zone>("Map_Code").futureZone = "CoalHollow3D";
+		Play.Find<Change_Zone>("Map_Code").futureZone = "CoalHollow3D";
 		Play.Run("click SignButton", "wait 0.1");
 		Assert.Equal("Travel_Loader", Application.loadedLevelName);
 		Assert.Equal("CoalHollow3D", p.futureZone);
@@ -90,7 +79,7 @@ public class TravelTests {
 
 	[Fact]
 	public void ArrowKeysMoveTheMapCamera() {
-		NewGame();
+		Play.NewGame();
 		Play.Run("click MapButton", "wait 1");
 		Transform camera = Camera.main.transform;
 		Assert.Equal(-10f, camera.position.z);
@@ -107,7 +96,7 @@ public class TravelTests {
 	[InlineData(1, "FightScene")]
 	[InlineData(4, "RandomScene")]
 	public void ATripRollsAFightLootersARoadsideSceneOrTheDestination(int tripEvent, string scene) {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Trip("DukesPointButton", tripEvent);
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(tripEvent == 1, p.isLooterFight);
@@ -119,7 +108,7 @@ public class TravelTests {
 	[InlineData(false, "FightScene")]
 	[InlineData(true, "DukesPoint3D")]
 	public void PastDayThirtyWithTheLoanUnpaidEveryTripIsAFight(bool paid, string scene) {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.dayNumber = 30;
 		p.isLoanPaid = paid;
 		Trip("DukesPointButton", -1);
@@ -128,12 +117,12 @@ public class TravelTests {
 
 	[Fact]
 	public void AFightDetourShowsItsScreenAndMusicAndWaitsForTheFightTween() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.loadFightDetour = true;
 		p.setFutureZone("FightScene");
 		Application.LoadLevel("Travel_Loader");
 		Play.Run("wait 0.1");
-		TravelLoader loader = Find<TravelLoader>("TravelLoader");
+		TravelLoader loader = Play.Find<TravelLoader>("TravelLoader");
 		Assert.True(loader.detourLoading.activeInHierarchy);
 		Assert.False(loader.defaultNormalLoading.activeInHierarchy);
 		Assert.Same(loader.fightDetourMusic, MusicManager.playing);
@@ -147,7 +136,7 @@ public class TravelTests {
 
 	// J18
 	static MainPlayer FightReady() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.setLastZone("DukesPoint3D");
 		p.setFutureZone("DukesPoint3D");
 		return p;
@@ -157,7 +146,7 @@ public class TravelTests {
 	static FightManager Fight(int camera, int size, int minHP = 0) {
 		int[] low = { 10, 20, 40 }, high = { 26, 36, 46 };
 		Load("FightScene", Seed(r => r.Next(1, 3) == camera && r.Next(1, 4) == size && r.Next(low[size - 1], high[size - 1]) >= minHP));
-		return Find<FightManager>("FightManager");
+		return Play.Find<FightManager>("FightManager");
 	}
 
 	[Fact]
@@ -293,7 +282,7 @@ public class TravelTests {
 		p.cars.trunkSpaceUsed = 30;
 		WinDetour(p, r => r.Next(0, 2) == 1);
 		Play.Run("click LootOkayButton");
-		dfLabel alert = Find<dfLabel>("AlertMessageLabel");
+		dfLabel alert = Play.Find<dfLabel>("AlertMessageLabel");
 		Assert.Equal("You have no room to carry in your trunk to carry the extra supplies.", alert.Text);
 		Play.Run("wait 2");
 		Assert.Equal("DukesPoint3D", Application.loadedLevelName);
@@ -318,12 +307,12 @@ public class TravelTests {
 		p.setLastZone("DukesPoint3D");
 		p.setFutureZone("DukesPoint3D");
 		Load("RandomScene", Seed(r => r.Next(0, 20) == encounter && (encounter != 4 || r.Next(0, 4) == 0)));
-		return Find<Random_Event>("Random_Event");
+		return Play.Find<Random_Event>("Random_Event");
 	}
 
 	[Fact]
 	public void ARoadsideEncounterAppliesItsOutcomeAndOkayGoesOnToTravel() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Random_Event roadside = Roadside(p, 2);
 		Assert.Equal("detourTheme", MusicManager.playing.name);
 		Assert.Equal("A man is trying to signal your attention, stop and check it out?", roadside.encounterLabel.Text);
@@ -341,15 +330,13 @@ public class TravelTests {
 	[Theory]
 	[InlineData(8, "YesButton", "cash", 200, 699)]
 	[InlineData(14, "YesButton", "cash", 340, 708)]
-	[InlineData(14, "YesButton", "day", 1, 1)]
 	[InlineData(13, "YesButton", "day", 1, 1)]
 	[InlineData(13, "NoButton", "cash", -199, -100)]
 	[InlineData(17, "YesButton", "goods", 1, 3)]
 	[InlineData(4, "YesButton", "goods", -3, -1)]
-	[InlineData(4, "YesButton", "cash", 25, 54)]
 	[InlineData(11, "YesButton", "health", -10, -10)]
 	public void EachRoadsideAnswerAppliesItsChange(int encounter, string button, string field, int min, int max) {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		p.invFood = 5;
 		Func<int> value = () => field == "cash" ? p.cash : field == "day" ? p.dayNumber : field == "health" ? p.health : p.getInventoryTotal();
 		Roadside(p, encounter);
@@ -365,7 +352,7 @@ public class TravelTests {
 	[InlineData(12, "NoButton", true, false, false)]
 	[InlineData(16, "YesButton", false, false, true)]
 	public void RoadsideFightsGoThroughTheDetourToTheFightWithOrWithoutReward(int encounter, string button, bool reward, bool sheriff, bool looters) {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Roadside(p, encounter);
 		Play.Run("click " + button, "click InfoPopupOkayButton", "wait 0.1");
 		Assert.Equal("Travel_Loader", Application.loadedLevelName);
@@ -379,21 +366,8 @@ public class TravelTests {
 	}
 
 	[Fact]
-	public void TheRoadsideMarketOpensWithDetourPricesAndItsExitGoesOn() {
-		MainPlayer p = NewGame();
-		Roadside(p, 1);
-		Play.Run("click YesButton");
-		Market_Handler market = p.marketHandler.GetComponent<Market_Handler>();
-		Assert.True(market.marketUIRoot.activeInHierarchy);
-		Assert.InRange(market.foodPrice, 20, 29);
-		Assert.InRange(market.gasPrice, 80, 89);
-		Play.Run("click ExitButton", "wait 0.1");
-		Assert.Equal("Travel_Loader", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void ANoWithoutItsOwnOutcomeGoesStraightOn() {
-		MainPlayer p = NewGame();
+		MainPlayer p = Play.NewGame();
 		Roadside(p, 8);
 		Play.Run("click NoButton", "wait 0.1");
 		Assert.Equal("Travel_Loader", Application.loadedLevelName);

@@ -4,9 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes {
 	public static void Breakout() {
-		GameObject camera = Host.Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 
 		GameObject code = Host.Make("GameCode");
 		Game game = Host.Add<Game>(code);

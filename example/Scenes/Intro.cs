@@ -32,8 +32,15 @@ public static partial class Scenes {
 		Host.Control<dfButton>("HUD_BackButton", mp.pauseMenu);
 		Host.Control<dfButton>("HUD_SettingsButton", mp.pauseMenu);
 
-		AlertPopup(player);
-		Windows(player, mp);
+		Windows(player, mp, AlertPopup(player).gameObject);
+	}
+
+	/// <summary>The scene's main camera, tagged as Camera.main finds it.</summary>
+	static GameObject MainCamera() {
+		GameObject camera = Host.Make("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		return camera;
 	}
 
 	/// <summary>The alert popup: a hidden panel with its message and okay button.</summary>

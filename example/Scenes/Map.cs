@@ -20,10 +20,7 @@ public static partial class Scenes {
 		map.signButton.BackgroundSprite = "RoadSign";
 		Host.Control<dfButton>("ExitButton", map.gameObject);
 
-		GameObject camera = Host.Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		Host.Add<MapMoveCamera>(camera);
+		Host.Add<MapMoveCamera>(MainCamera());
 	}
 
 	static dfButton MapTown(string name, GameObject parent, float x, float y) {

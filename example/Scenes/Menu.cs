@@ -19,9 +19,7 @@ public static partial class Scenes {
 		Host.Control<dfButton>("YesAlertButton", menu.yesNoPanel.gameObject);
 		Host.Control<dfButton>("NoAlertButton", menu.yesNoPanel.gameObject);
 
-		GameObject camera = Host.Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		GameObject camera = MainCamera();
 		MainCameraFinishTween finish = Host.Add<MainCameraFinishTween>(camera);
 		finish.mainCamera = camera.transform;
 		finish.gameMenu = menu.gameMenu;

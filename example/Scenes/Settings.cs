@@ -21,9 +21,6 @@ public static partial class Scenes {
 		Host.Control<dfButton>("YesDeleteButton", settings.yesNoDeleteSavedGamePopup.gameObject);
 		Host.Control<dfButton>("NoDeleteButton", settings.yesNoDeleteSavedGamePopup.gameObject);
 		Host.Control<dfButton>("ExitButton", root);
-
-		GameObject camera = Host.Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 	}
 }

@@ -8,9 +8,7 @@ public static partial class Scenes {
 	public static void Town() {
 		Host.Add<EnterZone>(Host.Make("EnterZone"));
 
-		GameObject camera = Host.Make("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		GameObject camera = MainCamera();
 		PanCamera pan = Host.Add<PanCamera>(camera);
 		// Clamp(x, xMax, xMin): xMax is the lower bound.
 		pan.xMax = -30;

@@ -6,13 +6,7 @@ using UnityEngine;
 public static partial class Scenes {
 	static readonly string[] Keypad = { "0Button", "1Button", "2Button", "3Button", "4Button", "5Button", "6Button", "7Button", "8Button", "9Button", "ClearButton" };
 
-	static void Windows(GameObject player, MainPlayer mp) {
-		GameObject alert = null;
-		foreach (Transform t in player.transform) {
-			if (t.name == "AlertPopup") {
-				alert = t.gameObject;
-			}
-		}
+	static void Windows(GameObject player, MainPlayer mp, GameObject alert) {
 		// The card comes first so its buttons are found before the market's of the same names.
 		ItemCardPopupManager card = ItemCard(player, alert);
 		mp.marketHandler = Market(player, alert, card);

@@ -5,11 +5,11 @@ namespace UnityEngine {
 
 	public enum KeyCode { A, D, Escape, LeftArrow, RightArrow }
 
-	public enum TouchPhase { Began, Moved }
+	public enum TouchPhase { Moved }
 
 	public struct Touch {
-		public TouchPhase phase { get; set; }
-		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; }
+		public Vector2 deltaPosition { get; }
 	}
 
 	public static class Input {

@@ -142,7 +142,6 @@ namespace UnityEngine {
 
 		public string tag {
 			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public T GetComponent<T>() {

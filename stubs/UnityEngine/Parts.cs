@@ -90,13 +90,11 @@ namespace UnityEngine {
 		public GameObject gameObject { get; set; }
 	}
 
-	/// <summary>A rectangle of the given size centred at its object's position.</summary>
+	/// <summary>A unit square centred at its object's position.</summary>
 	public class Collider2D : Behaviour {
-		public Vector2 size = new Vector2(1, 1);
-
 		internal bool Contains(Vector2 point) {
 			Vector3 p = transform.position;
-			return System.Math.Abs(point.x - p.x) <= size.x / 2 && System.Math.Abs(point.y - p.y) <= size.y / 2;
+			return System.Math.Abs(point.x - p.x) <= 0.5f && System.Math.Abs(point.y - p.y) <= 0.5f;
 		}
 	}
 

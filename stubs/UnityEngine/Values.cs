@@ -30,10 +30,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2(Vector3 v) {
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString() {
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -81,17 +77,13 @@ namespace UnityEngine {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
-		public static implicit operator Vector3(Vector2 v) {
-			return new Vector3(v.x, v.y, 0);
-		}
-
 		public override string ToString() {
 			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
+		public float w;
 
 		public static Quaternion identity {
 			get { return new Quaternion { w = 1 }; }
@@ -121,14 +113,6 @@ namespace UnityEngine {
 
 		public static bool operator !=(Color a, Color b) {
 			return !(a == b);
-		}
-
-		public override bool Equals(object other) {
-			return other is Color && this == (Color)other;
-		}
-
-		public override int GetHashCode() {
-			return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode();
 		}
 	}
 

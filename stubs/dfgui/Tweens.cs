@@ -1,6 +1,5 @@
 // Stand-in for the df GUI library: tweens. A tween runs for Length seconds of game time;
 // nothing is bound to a property.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class dfTweenPlayableBase : MonoBehaviour {
@@ -20,7 +19,7 @@ public class dfTweenPlayableBase : MonoBehaviour {
 		get { return paused && IsPlaying; }
 	}
 
-	public virtual void Play() {
+	public void Play() {
 		started = Time.time;
 		playing = true;
 		paused = false;
@@ -46,8 +45,6 @@ public class dfTweenPlayableBase : MonoBehaviour {
 }
 
 public class dfTweenFloat : dfTweenPlayableBase {
-	public float StartValue { get; set; }
-	public float EndValue { get; set; }
 }
 
 public class dfTweenVector3 : dfTweenPlayableBase {
@@ -56,12 +53,4 @@ public class dfTweenVector3 : dfTweenPlayableBase {
 }
 
 public class dfTweenGroup : dfTweenPlayableBase {
-	public List<dfTweenPlayableBase> Tweens;
-
-	public override void Play() {
-		base.Play();
-		foreach (dfTweenPlayableBase tween in Tweens) {
-			tween.Play();
-		}
-	}
 }
