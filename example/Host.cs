@@ -185,7 +185,9 @@ public static class Host {
 		return "";
 	}
 
+	/// <summary>What is shown, once every new script has had its Start (so also before any input).</summary>
 	static List<string> Lines() {
+		Engine.Begin();
 		List<string> lines = new List<string>();
 		lines.Add("scene: " + Application.loadedLevelName);
 		lines.Add("music: " + (MusicManager.playing == null ? "none" : MusicManager.playing.name) + " at " + MusicManager.volume.ToString(CultureInfo.InvariantCulture));
@@ -200,7 +202,12 @@ public static class Host {
 			if (control is dfLabel) {
 				lines.Add(go.name + ": " + ((dfLabel)control).Text);
 			} else if (control is dfButton) {
-				lines.Add("[" + go.name + "]");
+				lines.Add(("[" + go.name + "] " + ((dfButton)control).BackgroundSprite).TrimEnd());
+			} else if (control is dfProgressBar) {
+				dfProgressBar bar = (dfProgressBar)control;
+				lines.Add(go.name + ": " + bar.Value.ToString(CultureInfo.InvariantCulture) + "/" + bar.MaxValue.ToString(CultureInfo.InvariantCulture));
+			} else if (control is dfSprite) {
+				lines.Add(go.name + ": " + ((dfSprite)control).SpriteName);
 			}
 		}
 		return lines;

@@ -13,12 +13,9 @@ public class MenuFlowTests {
 		return GameObject.Find(name).GetComponent<dfLabel>().Text;
 	}
 
-	static bool Shown(string button) {
-		return Host.Show().Contains("[" + button + "]");
-	}
-
-	static string ContinueSprite() {
-		return GameObject.Find("ContinueButton").GetComponent<dfButton>().BackgroundSprite;
+	/// <summary>Whether show prints that line.</summary>
+	static bool Shown(string line) {
+		return Host.Show().Split('\n').Contains(line);
 	}
 
 	[Fact]
@@ -32,12 +29,12 @@ public class MenuFlowTests {
 
 		Host.Start();
 		ToMenu();
-		Assert.Equal("", ContinueSprite());
+		Assert.True(Shown("[ContinueButton]"));
 		Play.Run("click NewGameButton");
-		Assert.True(Shown("YesAlertButton"));
+		Assert.True(Shown("[YesAlertButton]"));
 		Assert.Equal("NewGameButton can't be clicked under the open popup", Play.Run("click NewGameButton"));
 		Play.Run("click NoAlertButton", "wait 1");
-		Assert.False(Shown("NoAlertButton"));
+		Assert.False(Shown("[NoAlertButton]"));
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 		Assert.Equal(6, PlayerPrefs.GetInt("player_dayNumber"));
 		Play.Run("click NewGameButton", "click YesAlertButton", "wait 2");
@@ -50,7 +47,7 @@ public class MenuFlowTests {
 	public void J3ContinueIsGreyedAndDoesNothingWithoutASave() {
 		Play.Fresh();
 		ToMenu();
-		Assert.Equal("ContinueGreyed", ContinueSprite());
+		Assert.True(Shown("[ContinueButton] ContinueGreyed"));
 		Play.Run("click ContinueButton", "wait 2");
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 	}
@@ -80,15 +77,14 @@ public class MenuFlowTests {
 	public void J5SettingsFromTheMenuKeepMusicAndVolumeAcrossStarts() {
 		Play.Fresh();
 		ToMenu();
-		Play.Run("click SettingsButton", "wait 0.1");
+		Play.Run("click SettingsButton", "click CreditsButton");
 		Assert.Equal("Settings", Application.loadedLevelName);
-		Assert.Equal("Build: 1.0", Label("BuildVersionLabel"));
+		Assert.True(Shown("BuildVersionLabel: Build: 1.0"));
+		Assert.True(Shown("[CreditExitButton]"));
+		Play.Run("click CreditExitButton");
+		Assert.False(Shown("[CreditExitButton]"));
 		Play.Run("click EnableMusicCheck", "slide VolumeSlider 0.5");
 		Assert.Equal(0.5f, MusicManager.volume);
-		Play.Run("click CreditsButton");
-		Assert.True(Shown("CreditExitButton"));
-		Play.Run("click CreditExitButton");
-		Assert.False(Shown("CreditExitButton"));
 		Play.Run("click ExitButton", "wait 0.1");
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 		PlayerPrefs.Save(); // what the engine does when the program quits
@@ -112,12 +108,12 @@ public class MenuFlowTests {
 		Play.Run("click HUD_SettingsButton", "wait 0.1", "click deleteSavedGameButton");
 		Assert.Equal("ExitButton can't be clicked under the open popup", Play.Run("click ExitButton"));
 		Play.Run("click NoDeleteButton");
-		Assert.False(Shown("NoDeleteButton"));
+		Assert.False(Shown("[NoDeleteButton]"));
 		Assert.True(Play.Player.checkForSavedGame());
 		Play.Run("click deleteSavedGameButton", "click YesDeleteButton", "wait 3");
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
 		Assert.False(Play.Player.checkForSavedGame());
-		Assert.Equal("ContinueGreyed", ContinueSprite());
+		Assert.True(Shown("[ContinueButton] ContinueGreyed"));
 	}
 
 	[Fact]
@@ -135,7 +131,7 @@ public class MenuFlowTests {
 		Assert.Equal(new[] { "9 days", "$5000", "12", "3" }, new[] { "DaysSurvivedLabel", "EarnedCashLabel", "ZombiesKilledLabel", "LootersKilledLabel" }.Select(Label));
 		Play.Run("click TapToContinueButton", "wait 2");
 		Assert.Equal("MenuScreen", Application.loadedLevelName);
-		Assert.Equal("ContinueGreyed", ContinueSprite());
+		Assert.True(Shown("[ContinueButton] ContinueGreyed"));
 	}
 
 	/// <summary>Both exit parts on one object: ExitButton answers a click, InventoryExit a mouse tap.</summary>

@@ -57,13 +57,7 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Wake();
-			foreach (Behaviour b in Running()) {
-				if (!b.started) {
-					b.started = true;
-					Call(b, "Start");
-				}
-			}
+			Begin();
 			foreach (Behaviour b in Running()) {
 				if (b.started) {
 					Call(b, "Update");
@@ -91,6 +85,17 @@ namespace UnityEngine {
 					op.isDone = true;
 				} else {
 					op.progress = 0.9f;
+				}
+			}
+		}
+
+		/// <summary>Start for each running script that has not started: before its first Update and before the host's input reaches it.</summary>
+		public static void Begin() {
+			Wake();
+			foreach (Behaviour b in Running()) {
+				if (!b.started) {
+					b.started = true;
+					Call(b, "Start");
 				}
 			}
 		}
