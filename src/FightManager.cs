@@ -275,6 +275,7 @@ public class FightManager : MonoBehaviour {
 								//no room left
 								if (difference == 0) {
 									hasEnoughRoomToCarry = false;
+									rewardItemAmount = 0;
 								} else {
 									hasEnoughRoomToCarry = true;
 
@@ -356,6 +357,8 @@ public class FightManager : MonoBehaviour {
 
 				//else just go back to where you were before
 				else {
+					mainPlayer.GetComponent<MainPlayer> ().futureRewardAfterFight = false;
+					mainPlayer.GetComponent<MainPlayer> ().transferedInFromDetour = false;
 					Application.LoadLevelAsync (mainPlayer.GetComponent<MainPlayer> ().levelToTransferToWhenDone);
 				}
 			} else {
@@ -376,16 +379,16 @@ public class FightManager : MonoBehaviour {
 
 		if (control.name == "LootOkayButton") {
 
+			//make sure that the reward after fight check in the mainPlayer object is gone so he does not detour by himself
+			mainPlayer.GetComponent<MainPlayer> ().futureRewardAfterFight = false;
+			mainPlayer.GetComponent<MainPlayer> ().transferedInFromDetour = false;
+
 			//sometimes rewards are instant with no input from player
 			if (rewardType == 0) {
 				
 				mainPlayer.GetComponent<MainPlayer> ().playBuySound ();
 
 			} else if (rewardType == 1) {
-
-				//make sure that the reward after fight check in the mainPlayer object is gone so he does not detour by himself
-				mainPlayer.GetComponent<MainPlayer> ().futureRewardAfterFight = false;
-				mainPlayer.GetComponent<MainPlayer> ().transferedInFromDetour = false;
 
 				if (hasEnoughRoomToCarry == true) {
 					mainPlayer.GetComponent<MainPlayer> ().playBagSound ();
@@ -437,6 +440,8 @@ public class FightManager : MonoBehaviour {
 				if (mainPlayer.GetComponent<MainPlayer> ().transferedInFromDetour == true) {
 
 					mainPlayer.GetComponent<MainPlayer> ().setFutureZone (mainPlayer.GetComponent<MainPlayer> ().levelToTransferToWhenDone);
+					mainPlayer.GetComponent<MainPlayer> ().futureRewardAfterFight = false;
+					mainPlayer.GetComponent<MainPlayer> ().transferedInFromDetour = false;
 
 					mainPlayer.GetComponent<MainPlayer> ().escapedAttack = true;
 
@@ -561,6 +566,8 @@ public class FightManager : MonoBehaviour {
 
 					//damage health with remainder number
 					mainPlayer.GetComponent<MainPlayer> ().health -= Mathf.Abs (remainder);
+
+					mainPlayer.GetComponent<MainPlayer> ().checkPlayerDead ();
 
 				}
 

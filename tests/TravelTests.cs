@@ -216,6 +216,11 @@ public class TravelTests {
 		Play.Run("click RunButton");
 		Assert.Equal(43, p.armor);
 		Assert.Equal(95, p.health);
+		p.armor = 2;
+		p.health = 5;
+		UnityEngine.Random.seed = failedRunFor7;
+		Play.Run("click RunButton", "wait 0.1");
+		Assert.Equal("GameOver", Application.loadedLevelName);
 	}
 
 	[Theory]
@@ -233,6 +238,7 @@ public class TravelTests {
 		Assert.Equal(escapes, p.escapedAttack);
 		Assert.Equal(escapes && detour ? "CoalHollow3D" : "DukesPoint3D", p.futureZone);
 		Assert.Equal(escapes, p.health == 100);
+		Assert.Equal(detour && !escapes, p.transferedInFromDetour);
 	}
 
 	[Fact]
@@ -280,7 +286,9 @@ public class TravelTests {
 	public void ADetourWinWithAFullTrunkSaysThereIsNoRoom() {
 		MainPlayer p = FightReady();
 		p.cars.trunkSpaceUsed = 30;
-		WinDetour(p, r => r.Next(0, 2) == 1);
+		FightManager fight = WinDetour(p, r => r.Next(0, 2) == 1);
+		Assert.Equal("+ 0", fight.rewardDetails.Text);
+		Assert.Equal(0, p.getInventoryTotal());
 		Play.Run("click LootOkayButton");
 		dfLabel alert = Play.Find<dfLabel>("AlertMessageLabel");
 		Assert.Equal("You have no room to carry in your trunk to carry the extra supplies.", alert.Text);
@@ -300,6 +308,18 @@ public class TravelTests {
 		Assert.InRange(p.cash - 2000, min, max);
 		Assert.Equal("$" + (p.cash - 2000), fight.rewardDetails.Text);
 		Assert.Equal("CashCard", fight.rewardItemSprite.SpriteName);
+	}
+
+	[Fact]
+	public void ACashRewardEndsTheDetourSoTheNextTripFightGoesOnToThePickedTown() {
+		MainPlayer p = FightReady();
+		WinDetour(p, r => r.Next(0, 2) == 0);
+		Play.Run("click LootOkayButton", "wait 3");
+		Assert.Equal("DukesPoint3D", Application.loadedLevelName);
+		Trip("CoalHollowButton", 0);
+		Assert.Equal("FightScene", Application.loadedLevelName);
+		Play.Run("click FightButton", "wait 0.5");
+		Assert.Equal("CoalHollow3D", Application.loadedLevelName);
 	}
 
 	// J19
