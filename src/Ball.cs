@@ -31,14 +31,14 @@ public class Ball : MonoBehaviour {
 		var velocity = Vector2.SqrMagnitude (rigidbody2D.velocity);														
 		if (velocity > maxVelocity) 
 		{
-					// The velocity is divided by a ratio of squared speeds. For example, a squared
-					// speed of 70 gives a ratio of 2, so the speed halves.
-					var slowDown = velocity / maxVelocity;
+					// The velocity is divided by the root of the ratio of squared speeds. For example,
+					// a squared speed of 70 gives a ratio of 2, so the speed drops to the top of the band.
+					var slowDown = Mathf.Sqrt(velocity / maxVelocity);
 					rigidbody2D.velocity /= slowDown;
 		} 
 		else if (velocity < minVelocity) 
 		{
-					var speedUp = velocity / minVelocity;
+					var speedUp = Mathf.Sqrt(velocity / minVelocity);
 					rigidbody2D.velocity /=  speedUp;
 		}
 	}

@@ -273,7 +273,7 @@ public class FightManager : MonoBehaviour {
 								difference = rewardItemAmount - difference;
 
 								//no room left
-								if (difference == 0) {
+								if (difference <= 0) {
 									hasEnoughRoomToCarry = false;
 									rewardItemAmount = 0;
 								} else {

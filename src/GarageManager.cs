@@ -77,6 +77,7 @@ public class GarageManager : MonoBehaviour {
 	{
 
 		//attach delegates
+		carsPanel.SelectedIndexChanged -= HandleSelectedIndexChanged;
 		carsPanel.SelectedIndexChanged += HandleSelectedIndexChanged;
 
 		//disable all cars

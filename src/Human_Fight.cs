@@ -151,6 +151,7 @@ public class Human_Fight : MonoBehaviour
 					int negativeArmor = playerArmor - damageTaken;
 					mainPlayer.GetComponent<MainPlayer>().armor = 0;
 					mainPlayer.GetComponent<MainPlayer>().health -= Mathf.Abs(negativeArmor);
+					mainPlayer.GetComponent<MainPlayer>().checkPlayerDead();
 				}
 				else // ok, so damage isn't more than the players currenat armor
 				{
@@ -159,7 +160,6 @@ public class Human_Fight : MonoBehaviour
 			}
 			else // no armor so just take away health
 			{
-				// The death check runs only on this path, not after an armor spill into health.
 				mainPlayer.GetComponent<MainPlayer>().health -= damageTaken;
 				//check in with the player, see if they're dead? That would be so bad.
 				mainPlayer.GetComponent<MainPlayer>().checkPlayerDead();

@@ -301,6 +301,7 @@ public class ItemCardPopupManager : MonoBehaviour
 			}
 			// Trunk usage is recomputed after every sell attempt, including refused ones.
 			mainPlayer.GetComponent<MainPlayer>().getInventoryTotal();
+			marketWindow.GetComponent<Market_Handler>().saveItemAmounts();
 		}
 
 		if(control.name == "CancelButton")

@@ -316,6 +316,11 @@ public class MainPlayer : MonoBehaviour {
 			} else {
 				this.isPauseShown = !this.isPauseShown;
 				pauseMenu.SetActive(this.isPauseShown);
+				// Closing gives back the HUD bars that the pause button hid.
+				if (!this.isPauseShown) {
+					this.topHUDBar.SetActive(true);
+					this.bottomHUDBar.SetActive(true);
+				}
 			}
         } 
 	}
@@ -786,11 +791,13 @@ public class MainPlayer : MonoBehaviour {
 			this.topHUDBar.SetActive(false);
 			this.bottomHUDBar.SetActive(false);
 			pauseMenu.SetActive(true);
+			this.isPauseShown = true;
 		}
 		if (control.name == "HUD_BackButton") {
 			this.topHUDBar.SetActive(true);
 			this.bottomHUDBar.SetActive(true);
 			pauseMenu.SetActive(false);
+			this.isPauseShown = false;
 		}
 		if (control.name == "HUD_SettingsButton") {
 			// This goes through setLastZone with didTravel false. No day passes, but loan interest

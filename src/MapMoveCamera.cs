@@ -34,9 +34,9 @@ public class MapMoveCamera : MonoBehaviour {
 				Vector2 touchDeltaPosition = Input.touches[0].deltaPosition * -speed;
 				float locationChangeX = Camera.main.transform.position.x + touchDeltaPosition.x;
 				float locationChangeY = Camera.main.transform.position.y + touchDeltaPosition.y;
-				// Both axes are clamped to -11 to 11 to keep the view over the map. This line sets
-				// z to 0.
-				Camera.main.transform.position = new Vector3(Mathf.Clamp(locationChangeX, -11f, 11f), Mathf.Clamp(locationChangeY, -11f, 11f), 0.0f);
+				// Both axes are clamped to -11 to 11 to keep the view over the map. z is kept, so
+				// the camera stays in front of the map plane.
+				Camera.main.transform.position = new Vector3(Mathf.Clamp(locationChangeX, -11f, 11f), Mathf.Clamp(locationChangeY, -11f, 11f), Camera.main.transform.position.z);
 			}
 			
 		}

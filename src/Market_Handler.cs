@@ -671,6 +671,7 @@ public class Market_Handler : MonoBehaviour {
 			// 160.
 			sellAmount = amountToSell * priceOfSingleItem;			
 			mainPlayer.GetComponent<MainPlayer>().cash += sellAmount;
+			saveItemAmounts();
 			mainPlayer.GetComponent<MainPlayer>().saveGame();
 		}
 		else{
@@ -692,7 +693,7 @@ public class Market_Handler : MonoBehaviour {
 			// gives 135.
 			int checkoutTotal = amountToBuy * currentItemPrice;	
 			
-			if(checkoutTotal <= playerCash){
+			if(checkoutTotal <= mainPlayer.GetComponent<MainPlayer>().cash){
 				
 				if(bottomItemDescription.Text == "Water")
 				{

@@ -97,6 +97,7 @@ public class Outpost_Manager2 : MonoBehaviour
 	/// after they run and then saved.
 	/// </summary>
 	public void newOutpost(){
+		cardCoverFlow.SelectedIndexChanged -= new ValueChangedEventHandler<int>(HandleSelectedIndexChanged);
 		cardCoverFlow.SelectedIndexChanged += new ValueChangedEventHandler<int>(HandleSelectedIndexChanged);
 
 		disableAllCards();
@@ -169,7 +170,7 @@ public class Outpost_Manager2 : MonoBehaviour
 
 	void disableAllCards()
 	{
-		foreach (Transform cardItem in cardCoverFlowTransform)
+		foreach (Transform cardItem in trashPanel.transform)
 		{
 			cardItem.parent = cardCoverFlowTransform;
 		}
@@ -389,6 +390,9 @@ public class Outpost_Manager2 : MonoBehaviour
 							//buy this item
 							int restoreCash = (mainPlayer.GetComponent<MainPlayer>().max_health * cardHealth)/100;
 							mainPlayer.GetComponent<MainPlayer>().health += restoreCash;
+							if(mainPlayer.GetComponent<MainPlayer>().health > mainPlayer.GetComponent<MainPlayer>().max_health){
+								mainPlayer.GetComponent<MainPlayer>().health = mainPlayer.GetComponent<MainPlayer>().max_health;
+							}
 							mainPlayer.GetComponent<MainPlayer>().cash -= cardPrice;
 							mainPlayer.GetComponent<MainPlayer>().playBuySound();
 							cardCoverFlow.getControlAtIndex(cardCoverFlow.selectedIndex).transform.parent = trashPanel.transform;

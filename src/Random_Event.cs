@@ -195,6 +195,7 @@ public class Random_Event : MonoBehaviour {
 				mainPlayer.GetComponent<MainPlayer>().setFutureZone("FightScene");
 				mainPlayer.GetComponent<MainPlayer>().transferedInFromDetour		= true;
 				mainPlayer.GetComponent<MainPlayer>().futureRewardAfterFight		= true;
+				mainPlayer.GetComponent<MainPlayer>().sheriffReward					= false;
 								
 				Application.LoadLevelAsync("Travel_Loader");
 				break;
@@ -414,8 +415,8 @@ public class Random_Event : MonoBehaviour {
 				mainPlayer.GetComponent<MainPlayer>().setFutureZone("FightScene");
 				mainPlayer.GetComponent<MainPlayer>().transferedInFromDetour		= true;
 				mainPlayer.GetComponent<MainPlayer>().futureRewardAfterFight		= true;
-				// sheriffReward marks this fight's reward as the sheriff's. Cases 9 onward clear
-				// it, because the flag could still be set from an earlier event.
+				// sheriffReward marks this fight's reward as the sheriff's. The other yes/no fight
+				// answers clear it, because the flag could still be set from an earlier event.
 				mainPlayer.GetComponent<MainPlayer>().sheriffReward					= true;
 								
 				Application.LoadLevelAsync("Travel_Loader");

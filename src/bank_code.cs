@@ -107,8 +107,10 @@ public class bank_code : MonoBehaviour
 			//check if the amount is less than or equal to the cash before subrtacting
 			int checkPlayerCash = playerCash - int.Parse(quantityAmountLabel.Text);
 			if(checkPlayerCash >= 0){
-				mainPlayer.GetComponent<MainPlayer>().loanAmount -= int.Parse(quantityAmountLabel.Text);
-				mainPlayer.GetComponent<MainPlayer>().cash -= int.Parse(quantityAmountLabel.Text);
+				// No more than the loan is taken, so an overpayment stays with the player.
+				int repayAmount = Mathf.Min(int.Parse(quantityAmountLabel.Text), mainPlayer.GetComponent<MainPlayer>().loanAmount);
+				mainPlayer.GetComponent<MainPlayer>().loanAmount -= repayAmount;
+				mainPlayer.GetComponent<MainPlayer>().cash -= repayAmount;
 				// Zero or below marks the loan paid. Any positive remainder keeps it open.
 				if(mainPlayer.GetComponent<MainPlayer>().loanAmount <=0){
 					mainPlayer.GetComponent<MainPlayer>().isLoanPaid = true;

@@ -72,6 +72,10 @@ public class ShopTests {
 		Assert.Equal(new[] { 1700, 1500 }, new[] { mp.loanAmount, mp.cash });
 		Assert.Equal("$1700", Text("loanAmountTextMesh"));
 		Assert.Equal("", Text("quantityAmountLabel"));
+		mp.cash = 2000;
+		Type(1800);
+		Play.Run("click RepayButton");
+		Assert.Equal(new[] { 0, 300 }, new[] { mp.loanAmount, mp.cash });
 		Play.Run("click LoanButton");
 		Assert.True(Play.Find<dfPanel>("LoanPopup").IsVisible);
 		Play.Run("click ExitButton");
@@ -131,6 +135,10 @@ public class ShopTests {
 		Play.Run("click MarketButton");
 		Assert.Equal(new[] { price, stock - 2 }, new[] { market.foodPrice, market.foodAmount });
 		Assert.False(market.marketHelpPopup.IsVisible);
+
+		// The town reloads after the arcade and its market takes the stored stock.
+		Play.Run("click ExitButton", "click ArcadeButton", "wait 1", "click ExitButton", "wait 1");
+		Assert.Equal(stock - 2, market.foodAmount);
 	}
 
 	[Fact]
@@ -217,6 +225,16 @@ public class ShopTests {
 		Play.Run("click MapButton", "wait 1", "click DukesPointButton");
 		Assert.Equal(9, mp.coverFlowPanel.Controls.Count);
 		Assert.True(mp.isNewZoneOutpost);
+
+		// A new game after a death starts with the whole outpost again.
+		Play.Run("wait 3");
+		OpenShop("OutpostButton");
+		Play.Run("click BuyButton", "click YesButton", "click ExitButton");
+		Assert.Equal(8, mp.coverFlowPanel.Controls.Count);
+		mp.health = 0;
+		Play.Run("send Player checkPlayerDead", "wait 0.1", "click TapToContinueButton", "wait 2", "click NewGameButton", "wait 3", "click SkipButton");
+		OpenShop("OutpostButton");
+		Assert.Equal(9, Play.Find<dfCoverflow>("CardCoverFlow").length);
 	}
 
 	[Fact]
@@ -233,6 +251,10 @@ public class ShopTests {
 		mp.health = 50;
 		Play.Run("click BuyButton", "click YesButton");
 		Assert.Equal(75, mp.health);
+		mp.cash = 5000;
+		Select("CardCoverFlow", "MedicKit");
+		Play.Run("click BuyButton", "click YesButton");
+		Assert.Equal(100, mp.health);
 
 		Select("CardCoverFlow", "Survivor");
 		Play.Run("click BuyButton", "click YesButton");

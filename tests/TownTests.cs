@@ -102,6 +102,10 @@ public class TownTests {
 		Assert.True(Play.Player.pauseMenu.activeInHierarchy);
 		Play.Run("key escape");
 		Assert.False(Play.Player.pauseMenu.activeInHierarchy);
+		Play.Run("click PauseButton", "key escape");
+		Assert.False(Play.Player.pauseMenu.activeInHierarchy);
+		Assert.True(Play.Player.topHUDBar.activeInHierarchy);
+		Assert.True(Play.Player.bottomHUDBar.activeInHierarchy);
 
 		Play.Run("click MapButton", "wait 0.2");
 		Assert.Equal("Map", Application.loadedLevelName);

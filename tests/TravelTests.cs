@@ -282,10 +282,12 @@ public class TravelTests {
 		Assert.Equal("DukesPoint3D", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void ADetourWinWithAFullTrunkSaysThereIsNoRoom() {
+	[Theory]
+	[InlineData(30)]
+	[InlineData(32)]
+	public void ADetourWinWithAFullTrunkSaysThereIsNoRoom(int used) {
 		MainPlayer p = FightReady();
-		p.cars.trunkSpaceUsed = 30;
+		p.cars.trunkSpaceUsed = used;
 		FightManager fight = WinDetour(p, r => r.Next(0, 2) == 1);
 		Assert.Equal("+ 0", fight.rewardDetails.Text);
 		Assert.Equal(0, p.getInventoryTotal());
@@ -373,6 +375,7 @@ public class TravelTests {
 	[InlineData(16, "YesButton", false, false, true)]
 	public void RoadsideFightsGoThroughTheDetourToTheFightWithOrWithoutReward(int encounter, string button, bool reward, bool sheriff, bool looters) {
 		MainPlayer p = Play.NewGame();
+		p.sheriffReward = true; // left from an earlier sheriff encounter
 		Roadside(p, encounter);
 		Play.Run("click " + button, "click InfoPopupOkayButton", "wait 0.1");
 		Assert.Equal("Travel_Loader", Application.loadedLevelName);

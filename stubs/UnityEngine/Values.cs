@@ -134,6 +134,14 @@ namespace UnityEngine {
 		public static float Lerp(float a, float b, float t) {
 			return a + (b - a) * Clamp(t, 0f, 1f);
 		}
+
+		public static int Min(int a, int b) {
+			return Math.Min(a, b);
+		}
+
+		public static float Sqrt(float value) {
+			return (float)Math.Sqrt(value);
+		}
 	}
 
 	public static class Random {
