@@ -68,8 +68,8 @@ public class Random_Event : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Parallel to itemIconStringName: index i names the same item in both arrays. Both must keep 8
-	/// entries, because pickRandomItem returns 0 to 7 and indexes either array.
+	/// Parallel to itemIconStringName: index i names the same item in both arrays. Both must keep the
+	/// same length, because pickRandomItem picks an index of itemStringName for either array.
 	/// </summary>
 	private string[] itemStringName = new string[] {"food","water","gas","ammo","weapons","lux","vice","medicine"};
 	/// <summary>
@@ -80,7 +80,7 @@ public class Random_Event : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		mainPlayer 			= GameObject.FindGameObjectWithTag("Player") as GameObject;
+		mainPlayer 			= GameObject.FindGameObjectWithTag("Player");
 		mainPlayerLastZone 	= mainPlayer.GetComponent<MainPlayer>().getLastZone();
 		futureZone 			= mainPlayer.GetComponent<MainPlayer>().futureZone;
 		// Records the zone to continue to before any outcome calls setFutureZone("FightScene"), so
@@ -534,7 +534,7 @@ public class Random_Event : MonoBehaviour {
 			case 15:
 				// The shop always gives 1 weapon and 4 ammo. Roll 0 (1 in 2) also queues an
 				// unrewarded fight for when the popup is closed.
-				int hirislootammo 				= Random.Range(0,2);
+				int shopFightRoll 				= Random.Range(0,2);
 				infoPopupPanelMessage.Text 			= "You look through the back window and see a gun and some ammo on a table. No walkers appear to be around. You decide to break the window and sneak in.";
 				infoPopupPanelTween.Play();
 				lootImage.SpriteName 				= "Guns1";
@@ -547,7 +547,7 @@ public class Random_Event : MonoBehaviour {
 				addItemToPlayerInventory("weapons",1);
 				addItemToPlayerInventory("ammo",4);
 				mainPlayer.GetComponent<MainPlayer>().playBagSound();
-				if (hirislootammo == 0)
+				if (shopFightRoll == 0)
 				{
 					mainPlayer.GetComponent<MainPlayer>().loadFightDetour 				= true;
 					mainPlayer.GetComponent<MainPlayer>().setFutureZone("FightScene");
@@ -712,7 +712,7 @@ public class Random_Event : MonoBehaviour {
 	/// </summary>
 	public int pickRandomItem()
 	{
-		return Random.Range(0,8);
+		return Random.Range(0,itemStringName.Length);
 	}
 	
 	

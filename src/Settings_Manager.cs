@@ -31,7 +31,7 @@ public class Settings_Manager : MonoBehaviour {
 			enableMusicCheck.IsChecked = false;
 		}
 		
-		mainPlayer 						= GameObject.FindGameObjectWithTag("Player") as GameObject;
+		mainPlayer 						= GameObject.FindGameObjectWithTag("Player");
 		mainPlayerCurrentZone 			= mainPlayer.GetComponent<MainPlayer>().getCurrentZone();
 		
 		// PlayerPrefs.GetFloat returns 0 when the key is missing, so the volume starts muted until
