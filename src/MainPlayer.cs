@@ -63,10 +63,10 @@ public class MainPlayer : MonoBehaviour {
 			return this._cash;
 		}
 		set{
-			// test is the drop in cash. If it is negative, cash rose. If it is at least the old
+			// cashDrop is the drop in cash. If it is negative, cash rose. If it is at least the old
 			// cash, the new value is zero or below.
-			int test = _cash - value;
-			if(test >= _cash || test < 0){
+			int cashDrop = _cash - value;
+			if(cashDrop >= _cash || cashDrop < 0){
 				this._cash = value;
 				this.earnedCash = _cash;
 			}else{

@@ -27,10 +27,10 @@ public class SoundManager : MonoBehaviour {
 	{
 		// Stored values are 1 for on and 2 for off. The 0 returned for an unset key keeps the
 		// default of on and leaves the button sprite unchanged.
-		var test = PlayerPrefs.GetInt("player_soundOn");
-		if (test >= 1) 
+		var savedSoundOn = PlayerPrefs.GetInt("player_soundOn");
+		if (savedSoundOn >= 1) 
 		{
-			if (test == 1) 
+			if (savedSoundOn == 1) 
 			{
 				soundOn = true;
 			} 
