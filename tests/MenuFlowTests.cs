@@ -19,7 +19,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J3NewGameArrivesInEvansCityAndAsksFirstOverASave() {
+	public void NewGameArrivesInEvansCityAndAsksFirstOverASave() {
 		MainPlayer p = Play.NewGame();
 		Assert.Equal(new[] { 1, 2000, 2200, 30, 2 }, new[] { p.dayNumber, p.cash, p.loanAmount, p.cars.trunkSpace, p.cars.carSeatsTotal });
 		Assert.Equal("Evans City", Label("CityNameLabel"));
@@ -44,7 +44,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J3ContinueIsGreyedAndDoesNothingWithoutASave() {
+	public void ContinueIsGreyedAndDoesNothingWithoutASave() {
 		Play.Fresh();
 		ToMenu();
 		Assert.True(Shown("[ContinueButton] ContinueGreyed"));
@@ -53,7 +53,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J4ARunSavedByOneStartIsContinuedByTheNext() {
+	public void ARunSavedByOneStartIsContinuedByTheNext() {
 		MainPlayer p = Play.NewGame();
 		p.cash = 1234;
 		p.dayNumber = 3;
@@ -74,7 +74,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J5SettingsFromTheMenuKeepMusicAndVolumeAcrossStarts() {
+	public void SettingsFromTheMenuKeepMusicAndVolumeAcrossStarts() {
 		Play.Fresh();
 		ToMenu();
 		Play.Run("click SettingsButton", "click CreditsButton");
@@ -98,7 +98,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J5SettingsFromTheHudExitToTheTownAndDeleteTheSaveOnYes() {
+	public void SettingsFromTheHudExitToTheTownAndDeleteTheSaveOnYes() {
 		Play.NewGame();
 		Play.Run("click PauseButton", "click HUD_SettingsButton", "wait 0.1");
 		Assert.Equal("Settings", Application.loadedLevelName);
@@ -117,7 +117,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J20DeathShowsTheRunThenTapToContinueWipesTheSave() {
+	public void DeathShowsTheRunThenTapToContinueWipesTheSave() {
 		MainPlayer p = Play.NewGame();
 		p.cash = 5000;
 		p.cash = 300;
@@ -147,7 +147,7 @@ public class MenuFlowTests {
 	}
 
 	[Fact]
-	public void J24ExitsReturnToTheZoneOfOpeningOrFromSettingsToTheMenu() {
+	public void ExitsReturnToTheZoneOfOpeningOrFromSettingsToTheMenu() {
 		MainPlayer p = Play.NewGame();
 		Play.Run("click MapButton", "wait 0.1");
 		GameObject exit = PlaceExit();

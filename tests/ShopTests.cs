@@ -41,7 +41,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J9NewsEventFlashesTheLightAndTheRaisedRadioTicksTheMessage() {
+	public void NewsEventFlashesTheLightAndTheRaisedRadioTicksTheMessage() {
 		MainPlayer mp = InTown();
 		mp.dayNumber = 4;
 		Play.Run("click MapButton", "wait 1");
@@ -61,7 +61,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J10BankRepaysTheTypedAmountAndExitRestoresTheTown() {
+	public void BankRepaysTheTypedAmountAndExitRestoresTheTown() {
 		MainPlayer mp = InTown();
 		Play.Run("click BankButton");
 		Assert.False(mp.HUDToolbar.activeInHierarchy);
@@ -110,7 +110,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J11MarketRollsOncePerZoneAndTradesThroughTheItemCard() {
+	public void MarketRollsOncePerZoneAndTradesThroughTheItemCard() {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton");
@@ -173,7 +173,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J11RoadsideMarketUsesTheDetourPricesAndExitGoesOnTraveling() {
+	public void RoadsideMarketUsesTheDetourPricesAndExitGoesOnTraveling() {
 		MainPlayer mp = InTown();
 		Random.seed = 16;
 		Application.LoadLevel("RandomScene");
@@ -188,7 +188,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J12ShowPPPButtonTogglesThePriceLastPaid() {
+	public void ShowPPPButtonTogglesThePriceLastPaid() {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton", "click FoodPanel", "key 1", "click BuyButton", "click CancelButton");
@@ -203,7 +203,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J13OutpostSellsTheSelectedCardAndTrashedCardsComeBackAfterATrip() {
+	public void OutpostSellsTheSelectedCardAndTrashedCardsComeBackAfterATrip() {
 		MainPlayer mp = InTown();
 		OpenShop("OutpostButton");
 		Assert.True(Play.Find<Outpost_Manager2>("Outpost2.0").outpostHelpPopup.IsVisible);
@@ -270,7 +270,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J14GarageSellsTheSelectedCarIntoTheGarageListAndSaves() {
+	public void GarageSellsTheSelectedCarIntoTheGarageListAndSaves() {
 		MainPlayer mp = InTown();
 		OpenShop("GarageButton");
 		Assert.True(Play.Find<GarageManager>("GarageWindow2.0").garageHelpPopup.IsVisible);
@@ -306,7 +306,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void J15InventoryMatchesThePlayerAndLeavesForTheTownOrTheMap() {
+	public void InventoryMatchesThePlayerAndLeavesForTheTownOrTheMap() {
 		MainPlayer mp = InTown();
 		Random.seed = 1;
 		Play.Run("click MarketButton", "click FoodPanel", "key 4", "click BuyButton", "click CancelButton", "click ExitButton");

@@ -31,7 +31,6 @@ public class TravelTests {
 		Play.Run("click " + town, "wait 2");
 	}
 
-	// J16
 	[Fact]
 	public void MapMarksTheTownAndAnotherTownTravelsADayOnWithInterestAndTheAlertCount() {
 		MainPlayer p = Play.NewGame();
@@ -89,7 +88,6 @@ public class TravelTests {
 		Assert.InRange(y - camera.position.y, 50f, 58f);
 	}
 
-	// J17
 	[Theory]
 	[InlineData(-1, "DukesPoint3D")]
 	[InlineData(0, "FightScene")]
@@ -134,7 +132,6 @@ public class TravelTests {
 		Assert.Equal("FightScene", Application.loadedLevelName);
 	}
 
-	// J18
 	static MainPlayer FightReady() {
 		MainPlayer p = Play.NewGame();
 		p.setLastZone("DukesPoint3D");
@@ -324,7 +321,6 @@ public class TravelTests {
 		Assert.Equal("CoalHollow3D", Application.loadedLevelName);
 	}
 
-	// J19
 	static Random_Event Roadside(MainPlayer p, int encounter) {
 		p.setLastZone("DukesPoint3D");
 		p.setFutureZone("DukesPoint3D");
